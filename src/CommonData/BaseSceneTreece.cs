@@ -1,0 +1,17 @@
+namespace SDE.CommonData
+{
+    /// <summary>
+    /// 基础数据资源树(车站)列名
+    /// </summary>
+    public static class BaseSceneTreece
+    {
+        /// <summary>基础数据资源树(车站)表名</summary>
+        public const string tableName = "BASE_scene_treece";
+        /// <summary>资源树主键列名。</summary>
+        public const string id = "id";
+        /// <summary>资源树类型列名。</summary>
+        public const string type = "type";
+        /// <summary>资源树二进制文件列名。</summary>
+        public const string file = "file_tree";
+    }
+}
