@@ -1,0 +1,30 @@
+using SDE;
+using SDE.CommonData;
+using Xunit;
+
+// Every test works on the one database sde, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SDE.Tests
+{
+    /// <summary>
+    /// The connection strings a caller builds for the MariaDB stand-in, and a way to start a test
+    /// from empty tables.
+    /// </summary>
+    static class Db
+    {
+        public static readonly string Sql = new CommonLogic().ConvertToConStr(
+            new DBLinkParam { ServerName = "localhost", UserName = "sde", Pwd = "sde", DBName = "sde" });
+
+        public static readonly string Orcl = new CommonLogic().ConvertToConStrOrcl(
+            new DBLinkParam { DBName = "localhost", UserName = "sde", Pwd = "sde" });
+
+        public static void Clear(params string[] tables)
+        {
+            foreach (string table in tables)
+            {
+                new CommonLogic().ExecuteNonQuery("delete from " + table, Sql);
+            }
+        }
+    }
+}
