@@ -1,0 +1,43 @@
+using System;
+using Xunit;
+
+namespace SDE.Tests
+{
+    public class CommonLogicTests
+    {
+        private readonly CommonLogic logic = new CommonLogic();
+
+        public CommonLogicTests()
+        {
+            Db.Clear("BASE_block", "BASE_scene_tree");
+        }
+
+        [Fact]
+        public void J3_GenericStatementsAndReadsWorkOnTheirOwnSql()
+        {
+            Assert.True(logic.ExecuteNonQuery("insert into BASE_block (block_id, block_name) values (7, 'east'), (9, 'west')", Db.Sql));
+            Assert.True(logic.ExecuteNonQuery("insert into BASE_scene_tree (type, file_tree) values ('city', x'0A0B0C')", Db.Sql));
+
+            // The last row's value wins.
+            Assert.Equal("west", logic.GetStringID("select block_name from BASE_block order by block_id", Db.Sql));
+            Assert.Equal(9, logic.QueryIntID("select block_id from BASE_block order by block_id", Db.Sql));
+            Assert.Equal(new byte[] { 10, 11, 12 }, logic.QueryData("select file_tree from BASE_scene_tree", Db.Sql));
+
+            string tableQuery = "select table_name from information_schema.tables where table_schema = database() and table_name = '{0}'";
+            Assert.True(logic.ExistTlb(string.Format(tableQuery, "BASE_block"), Db.Sql));
+            Assert.False(logic.ExistTlb(string.Format(tableQuery, "BASE_nothing"), Db.Sql));
+            Assert.True(logic.TlbExistData("select count(*) from BASE_block", Db.Sql));
+            Assert.False(logic.TlbExistData("select count(*) from BASE_block where block_id = 8", Db.Sql));
+        }
+
+        [Fact]
+        public void J3_AFailedQueryGivesTheEmptyAnswerAndAFailedStatementThrows()
+        {
+            Assert.Null(logic.GetStringID("select block_name from BASE_nothing", Db.Sql));
+            Assert.Equal(0, logic.QueryIntID("select block_id from BASE_nothing", Db.Sql));
+            Assert.Null(logic.QueryData("select file_tree from BASE_nothing", Db.Sql));
+            Assert.False(logic.TlbExistData("select count(*) from BASE_nothing", Db.Sql));
+            Assert.ThrowsAny<Exception>(() => logic.ExecuteNonQuery("insert into BASE_nothing values (1)", Db.Sql));
+        }
+    }
+}
