@@ -289,4 +289,165 @@ BEGIN
     INSERT INTO BUILDER_project_tree (id, name, file_tree) VALUES (id, name, file_tree);
 END //
 
+-- The Oracle side. A procedure that a Logic method hands an output cursor mc returns the
+-- cursor's rows as its result set.
+
+-- CommonLogic.AddNDataOrcl
+CREATE PROCEDURE ora_add_twohalfd_meta(v_name VARCHAR(50), v_file LONGBLOB)
+BEGIN
+    INSERT INTO BASE_METADATA_twohalfdata (name, file_data) VALUES (v_name, v_file);
+END //
+
+-- CommonLogic.QueryDataFNOrcl
+CREATE PROCEDURE ora_twohalfd_meta_by_name(v_name VARCHAR(50))
+BEGIN
+    SELECT file_data FROM BASE_METADATA_twohalfdata WHERE name = v_name;
+END //
+
+-- CommonLogic.QueryDataFIOrcl and TwohalfdLogic.QueryMetaTwohalfdataOrcl (the image)
+CREATE PROCEDURE ora_twohalfd_meta_by_id(v_id BIGINT)
+BEGIN
+    SELECT file_data FROM BASE_METADATA_twohalfdata WHERE id = v_id;
+END //
+
+-- TwohalfdLogic.QueryMetaTwohalfdataOrcl (the image's name)
+CREATE PROCEDURE ora_twohalfd_meta_name(v_id BIGINT)
+BEGIN
+    SELECT name FROM BASE_METADATA_twohalfdata WHERE id = v_id;
+END //
+
+-- TwohalfdLogic.AddTwohalfDDataOrcl
+CREATE PROCEDURE ora_add_twohalfd(v_blockname VARCHAR(30), v_file LONGBLOB)
+BEGIN
+    INSERT INTO tablename (blockname, file_data) VALUES (v_blockname, v_file);
+END //
+
+-- TwohalfdLogic.QueryTwohalfdataOrcl
+CREATE PROCEDURE ora_twohalfd_by_block(v_name VARCHAR(30))
+BEGIN
+    SELECT file_data FROM tablename WHERE blockname = v_name;
+END //
+
+-- ShpLogic.AddShpDataOrcl
+CREATE PROCEDURE ora_add_shp(v_name VARCHAR(50), v_minx DOUBLE, v_miny DOUBLE, v_minz DOUBLE,
+    v_maxx DOUBLE, v_maxy DOUBLE, v_maxz DOUBLE, v_shp LONGBLOB, v_shx LONGBLOB)
+BEGIN
+    INSERT INTO VectorData (name, minx, miny, minz, maxx, maxy, maxz, SHP, SHX)
+    VALUES (v_name, v_minx, v_miny, v_minz, v_maxx, v_maxy, v_maxz, v_shp, v_shx);
+END //
+
+-- ShpLogic.QueryShpShxDataOrcl
+CREATE PROCEDURE ora_shp(v_name VARCHAR(50))
+BEGIN
+    SELECT SHP, SHX FROM VectorData WHERE name = v_name;
+END //
+
+-- TerrainLogic.AddDemDataOrcl (DemData)
+CREATE PROCEDURE ora_add_dem(v_name VARCHAR(30), v_layer INT, v_minx DOUBLE, v_miny DOUBLE, v_minz DOUBLE,
+    v_maxx DOUBLE, v_maxy DOUBLE, v_maxz DOUBLE, v_file LONGBLOB)
+BEGIN
+    INSERT INTO BASE_dem_dom (grid_name, layer, minx, miny, minz, maxx, maxy, maxz, file_dem)
+    VALUES (v_name, v_layer, v_minx, v_miny, v_minz, v_maxx, v_maxy, v_maxz, v_file);
+END //
+
+-- TerrainLogic.AddDemDataOrcl (DemDataWithID)
+CREATE PROCEDURE ora_add_dem_id(v_id BIGINT, v_name VARCHAR(30), v_layer INT, v_minx DOUBLE, v_miny DOUBLE,
+    v_minz DOUBLE, v_maxx DOUBLE, v_maxy DOUBLE, v_maxz DOUBLE, v_file LONGBLOB)
+BEGIN
+    INSERT INTO BASE_dem_dom (dem_id, grid_name, layer, minx, miny, minz, maxx, maxy, maxz, file_dem)
+    VALUES (v_id, v_name, v_layer, v_minx, v_miny, v_minz, v_maxx, v_maxy, v_maxz, v_file);
+END //
+
+-- TerrainLogic.QueryAllDemBoxOrcl
+CREATE PROCEDURE ora_dem_boxes(v_layer INT)
+BEGIN
+    SELECT grid_name, minx, miny, minz, maxx, maxy, maxz FROM BASE_dem_dom WHERE layer = v_layer ORDER BY dem_id;
+END //
+
+-- TerrainLogic.QueryMinMaxOrcl
+CREATE PROCEDURE ora_dem_box(v_id BIGINT)
+BEGIN
+    SELECT minx, miny, minz, maxx, maxy, maxz FROM BASE_dem_dom WHERE dem_id = v_id;
+END //
+
+-- TerrainLogic.QueryDemDomDataOrcl
+CREATE PROCEDURE ora_dem_dom(v_id BIGINT)
+BEGIN
+    SELECT file_dem, file_dom00 FROM BASE_dem_dom WHERE dem_id = v_id;
+END //
+
+-- TerrainLogic.UpdateNormalDomDataOrcl
+CREATE PROCEDURE ora_update_normal_dom(v_name VARCHAR(30), v_file LONGBLOB)
+BEGIN
+    UPDATE BASE_dem_dom SET file_dom00 = v_file WHERE grid_name = v_name;
+END //
+
+-- TerrainLogic.UpdateWaveDomDataOrcl: writes the column that v_fieldname names.
+CREATE PROCEDURE ora_update_wave_dom(v_name VARCHAR(30), v_fieldname VARCHAR(30), v_file LONGBLOB)
+BEGIN
+    EXECUTE IMMEDIATE CONCAT('UPDATE BASE_dem_dom SET `', REPLACE(v_fieldname, '`', '``'), '` = ? WHERE grid_name = ?')
+        USING v_file, v_name;
+END //
+
+-- TerrainLogic.QueryWaveDomOutDB: reads the column that v_fieldname names.
+CREATE PROCEDURE ora_wave_dom(v_demid BIGINT, v_fieldname VARCHAR(30))
+BEGIN
+    EXECUTE IMMEDIATE CONCAT('SELECT `', REPLACE(v_fieldname, '`', '``'), '` FROM BASE_dem_dom WHERE dem_id = ?')
+        USING v_demid;
+END //
+
+-- TerrainLogic.AddMetaDemDataOrcl
+CREATE PROCEDURE ora_add_meta_dem(v_name VARCHAR(50), v_gradenum INT, v_ncols BIGINT, v_nrows BIGINT,
+    v_xllcorner DOUBLE, v_yllcorner DOUBLE, v_cellsize DOUBLE, v_file LONGBLOB)
+BEGIN
+    INSERT INTO BASE_METADATA_terrain (name, grade_num, ncols, nrows, xllcorner, yllcorner, cellsize, terrain_tree)
+    VALUES (v_name, v_gradenum, v_ncols, v_nrows, v_xllcorner, v_yllcorner, v_cellsize, v_file);
+END //
+
+-- TerrainLogic.AddMetaDemDataOrclA
+CREATE PROCEDURE ora_add_meta_dem_a(v_name VARCHAR(50), v_gradenum INT, v_ncols BIGINT, v_nrows BIGINT,
+    v_xllcorner DOUBLE, v_yllcorner DOUBLE, v_cellsize DOUBLE, v_file LONGBLOB, v_xbian BIGINT, v_ybian BIGINT)
+BEGIN
+    INSERT INTO BASE_METADATA_terrain (name, grade_num, ncols, nrows, xllcorner, yllcorner, cellsize, terrain_tree, xbian, ybian)
+    VALUES (v_name, v_gradenum, v_ncols, v_nrows, v_xllcorner, v_yllcorner, v_cellsize, v_file, v_xbian, v_ybian);
+END //
+
+-- TerrainLogic.QueryDemMetaDataDataOrcl and QueryDemMetaDataDataOrclA: the terrain tree is column 8.
+CREATE PROCEDURE ora_meta_dem(v_id INT)
+BEGIN
+    SELECT * FROM BASE_METADATA_terrain WHERE id = v_id;
+END //
+
+-- VrmltexLogic.AddObjDataOrcl
+CREATE PROCEDURE ora_add_obj(v_name VARCHAR(50), v_minx DOUBLE, v_miny DOUBLE, v_minz DOUBLE,
+    v_maxx DOUBLE, v_maxy DOUBLE, v_maxz DOUBLE, v_file LONGBLOB, v_mark INT)
+BEGIN
+    INSERT INTO BASE_obj (obj_name, minx, miny, minz, maxx, maxy, maxz, file_coa, mark)
+    VALUES (v_name, v_minx, v_miny, v_minz, v_maxx, v_maxy, v_maxz, v_file, v_mark);
+END //
+
+-- VrmltexLogic.QueryVrmldataSTOrcl and QueryMulVrmldataSTOrcl
+CREATE PROCEDURE ora_obj(v_id BIGINT)
+BEGIN
+    SELECT obj_id, obj_name, file_coa, mark FROM BASE_obj WHERE obj_id = v_id;
+END //
+
+-- VrmltexLogic.AddVrmlTexDataOrcl
+CREATE PROCEDURE ora_add_texture(v_name VARCHAR(50), v_file LONGBLOB, v_mark INT)
+BEGIN
+    INSERT INTO BASE_texture (name, file_texture, mark) VALUES (v_name, v_file, v_mark);
+END //
+
+-- VrmltexLogic.QueryTexDataOrcl and QueryMultTexDataOrcl
+CREATE PROCEDURE ora_texture(v_name VARCHAR(50))
+BEGIN
+    SELECT id, name, file_texture, mark FROM BASE_texture WHERE name = v_name;
+END //
+
+-- VrmltexLogic.QuerySceneTreeArrayNameOrcl
+CREATE PROCEDURE ora_scene_tree_types()
+BEGIN
+    SELECT type FROM BASE_scene_tree ORDER BY id;
+END //
+
 DELIMITER ;

@@ -39,5 +39,29 @@ namespace SDE.Tests
             Assert.False(logic.TlbExistData("select count(*) from BASE_nothing", Db.Sql));
             Assert.ThrowsAny<Exception>(() => logic.ExecuteNonQuery("insert into BASE_nothing values (1)", Db.Sql));
         }
+
+        [Fact]
+        public void J15_GenericOracleCallsStoreAndReadFiles()
+        {
+            Db.Clear("BASE_METADATA_twohalfdata");
+            Assert.True(logic.AddNDataOrcl("ora_add_twohalfd_meta", "north.png", new byte[] { 1, 2, 3 }, Db.Orcl));
+            Assert.True(logic.AddNDataOrcl("ora_add_twohalfd_meta", "south.png", new byte[] { 4 }, Db.Orcl));
+            // A null file rolls back: nothing is stored.
+            Assert.False(logic.AddNDataOrcl("ora_add_twohalfd_meta", "empty.png", null, Db.Orcl));
+
+            Assert.Equal(new byte[] { 4 }, logic.QueryDataFNOrcl("south.png", "ora_twohalfd_meta_by_name", Db.Orcl));
+            Assert.Equal(new byte[] { 1, 2, 3 }, logic.QueryDataFIOrcl(1, "ora_twohalfd_meta_by_id", Db.Orcl));
+            Assert.Null(logic.QueryDataFNOrcl("empty.png", "ora_twohalfd_meta_by_name", Db.Orcl));
+
+            Assert.True(logic.ExecuteNonQueryOrcl("update BASE_METADATA_twohalfdata set name = 'east.png' where id = 1", Db.Orcl));
+            Assert.False(logic.ExecuteNonQueryOrcl("update BASE_nothing set name = 'east.png'", Db.Orcl));
+            Assert.True(logic.TlbExistDataOrcl("select count(*) from BASE_METADATA_twohalfdata where name = 'east.png'", Db.Orcl));
+            Assert.False(logic.TlbExistDataOrcl("select count(*) from BASE_METADATA_twohalfdata where name = 'north.png'", Db.Orcl));
+            Assert.False(logic.TlbExistDataOrcl("select count(*) from BASE_nothing", Db.Orcl));
+
+            string tableQuery = "select table_name from information_schema.tables where table_schema = database() and table_name = '{0}'";
+            Assert.True(logic.ExistTlbOrcl(string.Format(tableQuery, "BASE_METADATA_twohalfdata"), Db.Orcl));
+            Assert.False(logic.ExistTlbOrcl(string.Format(tableQuery, "BASE_nothing"), Db.Orcl));
+        }
     }
 }

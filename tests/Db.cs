@@ -23,7 +23,7 @@ namespace SDE.Tests
         {
             foreach (string table in tables)
             {
-                new CommonLogic().ExecuteNonQuery("delete from " + table, Sql);
+                new CommonLogic().ExecuteNonQuery("truncate table " + table, Sql);
             }
         }
     }

@@ -44,5 +44,25 @@ namespace SDE.Tests
 
             Assert.Equal(default(ShpShxData), logic.QueryShpShxData("select SHP, SHX from VectorData where name = 'lakes'", Db.Sql));
         }
+
+        [Fact]
+        public void J16_OracleVectorLayersAndAttributesAreStoredAndReadBack()
+        {
+            ShpData lakes = Layer("lakes", 30);
+            lakes.minX = -1.5f;
+            Assert.True(logic.AddShpDataOrcl("ora_add_shp", lakes, Db.Orcl));
+            Assert.True(logic.AddShpDataOrcl("ora_add_shp", Layer("canals", 40), Db.Orcl));
+
+            ShpShxData canals = logic.QueryShpShxDataOrcl("canals", "ora_shp", Db.Orcl);
+            Assert.Equal(new byte[] { 40, 1 }, canals.ShpFile);
+            Assert.Equal(new byte[] { 40, 2, 2 }, canals.ShxFile);
+            Assert.Equal("-1.5", common.GetStringID("select cast(minx as char) from VectorData where name = 'lakes'", Db.Sql));
+            Assert.Equal(default(ShpShxData), logic.QueryShpShxDataOrcl("ponds", "ora_shp", Db.Orcl));
+
+            ArrayShpAttr attrs = logic.QueryShpAttrDataOrcl("roads_attr", 1,
+                "select column_name from information_schema.columns where table_schema = database() and table_name = 'roads_attr' order by ordinal_position",
+                Db.Orcl);
+            Assert.Equal(new[] { "1", "Ring Road", "main" }, System.Array.ConvertAll(attrs.arrayData, a => a.ShpAttrValue));
+        }
     }
 }

@@ -74,5 +74,51 @@ namespace SDE.Tests
             Assert.Equal(12.5f, logic.QueryLoadSpace("select load_space from BASE_METADATA_terrain where name = 'coast'", Db.Sql));
             Assert.Equal(default(DemMetaData), logic.QueryDemMetaDataData(string.Format(columns, "", "plain"), Db.Sql));
         }
+
+        [Fact]
+        public void J17_OracleTerrainTilesAreStoredQueriedAndUpdated()
+        {
+            Assert.True(logic.AddDemDataOrcl("ora_add_dem", Tile("g1", 1, 0, 1), Db.Orcl));
+            Assert.True(logic.AddDemDataOrcl("ora_add_dem", Tile("g2", 1, -5, 2), Db.Orcl));
+            Assert.True(logic.AddDemDataOrcl("ora_add_dem_id", new DemDataWithID { id = 50, name = "g3", layer = 2, minX = 3, maxY = 9, file_dem = new byte[] { 3 } }, Db.Orcl));
+            // A null file rolls back: nothing is stored.
+            Assert.False(logic.AddDemDataOrcl("ora_add_dem", new DemData { name = "g4", layer = 3 }, Db.Orcl));
+            Assert.True(logic.UpdateNormalDomDataOrcl("g1", "ora_update_normal_dom", new byte[] { 11 }, Db.Orcl));
+            Assert.True(logic.UpdateWaveDomDataOrcl("ora_update_wave_dom", Db.Orcl, "g3", "file_dom00", new byte[] { 33 }));
+
+            ArrayDemBox layer1 = logic.QueryAllDemBoxOrcl(1, "ora_dem_boxes", Db.Orcl);
+            Assert.Equal(2, layer1.arraySize);
+            Assert.Equal(new DemBox { name = "g2", minX = -5, minY = -4, minZ = -3, maxX = 5, maxY = 6, maxZ = 7 }, layer1.arrayData[1]);
+            Assert.Equal(new MinMaxPoint { minX = 3, maxY = 9 }, logic.QueryMinMaxOrcl(50, "ora_dem_box", Db.Orcl));
+
+            DemDomData g1 = logic.QueryDemDomDataOrcl(1, "ora_dem_dom", Db.Orcl);
+            Assert.Equal(new byte[] { 1, 11 }, new[] { g1.demFile[0], g1.domFile[0] });
+            Assert.Equal(new byte[] { 33 }, logic.QueryWaveDomOutDB(50, "file_dom00", "ora_wave_dom", Db.Orcl));
+            Assert.Equal(new byte[] { 3 }, logic.QueryWaveDomOutDB(50, "file_dem", "ora_wave_dom", Db.Orcl));
+            Assert.Null(logic.QueryWaveDomOutDB(51, "file_dem", "ora_wave_dom", Db.Orcl));
+            Assert.Equal(2, logic.QueryHighestLayNumOrcl("select max(layer) from BASE_dem_dom", Db.Orcl));
+        }
+
+        [Fact]
+        public void J18_OracleTerrainMetadataIsStoredAndTheFirstRecordReadBack()
+        {
+            Assert.True(logic.AddMetaDemDataOrcl("ora_add_meta_dem", new DemMetaData { name = "hills", gradeNum = 4, cols = 3000000000, rows = 20,
+                xllCorner = 100.5f, yllCorner = 200.25f, cellSize = 2.5f, terrainTree = new byte[] { 1, 2 } }, Db.Orcl));
+            Assert.True(logic.AddMetaDemDataOrcl("ora_add_meta_dem", new DemMetaData { name = "plain", terrainTree = new byte[] { 3 } }, Db.Orcl));
+            Assert.False(logic.AddMetaDemDataOrcl("ora_add_meta_dem", new DemMetaData { name = "no tree" }, Db.Orcl));
+
+            DemMetaData hills = logic.QueryDemMetaDataDataOrcl("ora_meta_dem", Db.Orcl);
+            Assert.Equal(("hills", 4, 3000000000L, 20L, 100.5f, 200.25f, 2.5f), (hills.name, hills.gradeNum, hills.cols, hills.rows, hills.xllCorner, hills.yllCorner, hills.cellSize));
+            Assert.Equal(new byte[] { 1, 2 }, hills.terrainTree);
+
+            Db.Clear("BASE_METADATA_terrain");
+            Assert.True(logic.AddMetaDemDataOrclA("ora_add_meta_dem_a", new DemMetaDataA { name = "coast", gradeNum = 5, cols = 30, rows = 40,
+                xllCorner = 1, yllCorner = 2, cellSize = 0.5f, terrainTree = new byte[] { 9, 8, 7 }, xbian = 7, ybian = 8 }, Db.Orcl));
+            Assert.True(logic.AddMetaDemDataOrclA("ora_add_meta_dem_a", new DemMetaDataA { name = "bay", terrainTree = new byte[] { 6 } }, Db.Orcl));
+
+            DemMetaDataA coast = logic.QueryDemMetaDataDataOrclA("ora_meta_dem", Db.Orcl);
+            Assert.Equal(("coast", 5, 30L, 40L, 0.5f, 7L, 8L), (coast.name, coast.gradeNum, coast.cols, coast.rows, coast.cellSize, coast.xbian, coast.ybian));
+            Assert.Equal(new byte[] { 9, 8, 7 }, coast.terrainTree);
+        }
     }
 }

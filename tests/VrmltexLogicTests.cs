@@ -93,5 +93,36 @@ namespace SDE.Tests
             Assert.Equal(new byte[] { 2 }, common.QueryData("select file_tree from BASE_scene_tree where type = 'station'", Db.Sql));
             Assert.Equal(new byte[] { 4 }, common.QueryData("select file_tree from BUILDER_project_tree where name = 'ROA_prj'", Db.Sql));
         }
+
+        [Fact]
+        public void J20_OracleModelsTexturesAndSceneTreesAreStoredQueriedAndUpdated()
+        {
+            Assert.True(logic.AddObjDataOrcl("ora_add_obj", Model("tower", 0, 1, 3), Db.Orcl));
+            Assert.True(logic.AddObjDataOrcl("ora_add_obj", Model("bridge", -4, 2, 5), Db.Orcl));
+            Assert.True(logic.AddVrmlTexDataOrcl("ora_add_texture", "brick.jpg", new byte[] { 1, 1 }, 2, Db.Orcl));
+            Assert.True(logic.AddVrmlTexDataOrcl("ora_add_texture", "glass.jpg", new byte[] { 2 }, 4, Db.Orcl));
+            common.ExecuteNonQueryOrcl("insert into BASE_scene_tree (type) values ('city'), ('station')", Db.Orcl);
+
+            TexData bridge = logic.QueryVrmldataSTOrcl(2, "ora_obj", Db.Orcl);
+            Assert.Equal((2, "bridge", 5), (bridge.id, bridge.name, bridge.mark));
+            Assert.Equal(new byte[] { 2 }, bridge.data);
+            Assert.Equal("-4", common.GetStringID("select cast(minx as char) from BASE_obj where obj_id = 2", Db.Sql));
+            TexData[] models = logic.QueryMulVrmldataSTOrcl(new[] { 2, 1, 9 }, "ora_obj", Db.Orcl).arrayData;
+            Assert.Equal(new[] { "bridge", "tower", null }, System.Array.ConvertAll(models, m => m.name));
+
+            Assert.True(logic.UpdatePartObjSTOrcl(new VrmlPartData { file = new byte[] { 9 }, mark = 6 }, "select obj_id, mark, file_coa from BASE_obj where obj_name = 'tower'", Db.Orcl));
+            TexData tower = logic.QueryVrmldataSTOrcl(1, "ora_obj", Db.Orcl);
+            Assert.Equal(6, tower.mark);
+            Assert.Equal(new byte[] { 9 }, tower.data);
+
+            Assert.True(logic.UpdateTexSTOrcl(new VrmlPartData { file = new byte[] { 3, 3 }, mark = 9 }, "select id, mark, file_texture from BASE_texture where name = 'glass.jpg'", Db.Orcl));
+            TexData[] textures = logic.QueryMultTexDataOrcl(new[] { "glass.jpg", "brick.jpg", "stone.jpg" }, "ora_texture", Db.Orcl).arrayData;
+            Assert.Equal((2, "glass.jpg", 9), (textures[0].id, textures[0].name, textures[0].mark));
+            Assert.Equal(new byte[] { 3, 3 }, textures[0].data);
+            Assert.Equal(new byte[] { 1, 1 }, textures[1].data);
+            Assert.Equal((0, null, null, 0), (textures[2].id, textures[2].name, textures[2].data, textures[2].mark));
+
+            Assert.Equal(new[] { "city", "station" }, logic.QuerySceneTreeArrayNameOrcl("ora_scene_tree_types", Db.Orcl).arrayData);
+        }
     }
 }
