@@ -9,7 +9,7 @@ namespace SDE.Tests
 {
     /// <summary>
     /// The connection strings a caller builds for the MariaDB stand-in, and a way to start a test
-    /// from empty tables.
+    /// from empty tables whose ids are numbered from 1 again.
     /// </summary>
     static class Db
     {
