@@ -218,16 +218,23 @@ namespace SDE
             parameters[i].Direction = ParameterDirection.Output;
             long size = 0;
             OracleDataReader oracleDataReader = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parameters);
-            if (oracleDataReader.Read())
+            try
             {
-                // The first GetBytes call, with a null buffer, returns the BLOB length used to
-                // size the array.
-                size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
-                twohalfdata = new byte[(int)size];
-                oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                oracleDataReader.Close();
+                if (oracleDataReader.Read())
+                {
+                    // The first GetBytes call, with a null buffer, returns the BLOB length used to
+                    // size the array.
+                    size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
+                    twohalfdata = new byte[(int)size];
+                    oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
+                    oracleDataReader.Close();
+                }
+                else
+                {
+                    oracleDataReader.Close();
+                }
             }
-            else
+            finally
             {
                 oracleDataReader.Close();
             }
@@ -253,14 +260,21 @@ namespace SDE
             parameters[i].Direction = ParameterDirection.Output;
             long size = 0;
             OracleDataReader oracleDataReader = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parameters);
-            if (oracleDataReader.Read())
+            try
             {
-                size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
-                twohalfdata = new byte[(int)size];
-                oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                oracleDataReader.Close();
+                if (oracleDataReader.Read())
+                {
+                    size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
+                    twohalfdata = new byte[(int)size];
+                    oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
+                    oracleDataReader.Close();
+                }
+                else
+                {
+                    oracleDataReader.Close();
+                }
             }
-            else
+            finally
             {
                 oracleDataReader.Close();
             }
@@ -278,11 +292,12 @@ namespace SDE
             // Any row at all means true. The query should return rows only when the table exists.
             OracleDataReader sqlDataReader = OracleHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
             bool isEXist = false;
-            // The reader is read to the end but never closed here.
+            // The reader is read to the end and closed, which also closes its connection.
             while (sqlDataReader.Read())
             {
                 isEXist = true;
             }
+            sqlDataReader.Close();
             return isEXist;
         }
 
@@ -302,6 +317,7 @@ namespace SDE
             {
                 isEXist = true;
             }
+            sqlDataReader.Close();
             return isEXist;
         }
 
@@ -317,13 +333,9 @@ namespace SDE
             OracleConnection conn = new OracleConnection(SqlConString);
             try
             {
-                // A result of -1 is treated as failure. Statements such as DDL can return -1 even
-                // when they succeed.
-                int row = OracleHelper.ExecuteNonQuery(conn, CommandType.Text, selectQuery, null);
-                if (row != -1)
-                {
-                    result = true;
-                }
+                // A failure throws; a result of -1 only means that the statement counts no rows.
+                OracleHelper.ExecuteNonQuery(conn, CommandType.Text, selectQuery, null);
+                result = true;
             }
             catch (System.Exception e)
             {

@@ -74,12 +74,12 @@ namespace SDE
             char splitChar = '-';
             int index = gridName.IndexOf(splitChar);
             string id = gridName.Substring(0, index);
-            gridName.Remove(0, index);
+            gridName = gridName.Remove(0, index + 1);
             index = gridName.IndexOf(splitChar);
-            gridName.Remove(0, index);
+            gridName = gridName.Remove(0, index + 1);
             index = gridName.IndexOf(splitChar);
             string x = gridName.Substring(0, index);
-            gridName.Remove(0, index);
+            gridName = gridName.Remove(0, index + 1);
             index = gridName.IndexOf(splitChar);
             string y = gridName.Substring(0, index);
 

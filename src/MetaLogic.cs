@@ -71,8 +71,8 @@ namespace SDE
 			// minZ, maxX, maxY, maxZ, latitude, longitude, state, version.
 			SqlDataReader myReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
 
-			// With no rows, or on any read error, the caller gets the default struct with null
-			// strings and zero coordinates, and cannot tell this from a real record.
+			// With no rows, the caller gets the default struct with null strings and zero
+			// coordinates; a read error reaches the caller.
 			CityMeta cityMeta = default(CityMeta);
 			try
 			{
@@ -96,6 +96,7 @@ namespace SDE
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{
@@ -111,8 +112,7 @@ namespace SDE
 		public ProjectMeta QueryProjectMetaData(string selectQuery, string SqlConString)
 		{
 			// Only the first row is read; all three columns are read with GetString, so the date
-			// column must come back as text, and a datetime column throws and falls through to the
-			// default struct.
+			// column must come back as text, and a datetime column throws.
 			SqlDataReader myReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
 
 			ProjectMeta projectMeta = default(ProjectMeta);
@@ -127,6 +127,7 @@ namespace SDE
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{
@@ -162,13 +163,14 @@ namespace SDE
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{
 				myReader.Close();
 			}
-            // arraySize always equals arrayData.Length; an empty or failed read gives a
-            // zero-length array, not null.
+            // arraySize always equals arrayData.Length; an empty read gives a zero-length array,
+            // not null.
             DBList dbList = default(DBList);
             {
                 dbList.arrayData = new string[arrayWSLcoalDBName.Count];
@@ -196,8 +198,7 @@ namespace SDE
 			{
 				while (myReader.Read())
 				{
-                    // Every row is still scanned after a match; a read error returns whatever had
-                    // been found so far, so false can also mean the query failed.
+                    // Every row is still scanned after a match; a read error reaches the caller.
                     if (myReader["name"].ToString() == DBName)
                     {
                         isExisted = true;
@@ -206,6 +207,7 @@ namespace SDE
 			}
 			catch (Exception)
 			{
+				throw;
 			}
 			finally
 			{

@@ -73,6 +73,7 @@ namespace SDE
                         valueL = readerVal.GetInt64(0);
                         valueStr = valueL.ToString();
                     }
+                    readerVal.Close();
                 }
                 else
                 {
@@ -81,6 +82,7 @@ namespace SDE
                     {
                         valueStr = readerVal.GetString(0);
                     }
+                    readerVal.Close();
                 }
 
                 CommonData.ShpAttr substance;
@@ -89,6 +91,7 @@ namespace SDE
 
                 array.Add(substance);
             }
+            reader.Close();
 
             CommonData.ArrayShpAttr arrayValue;
             arrayValue.arrayData = new CommonData.ShpAttr[array.Count];
@@ -128,6 +131,7 @@ namespace SDE
                         valueL = readerVal.GetInt64(0);
                         valueStr = valueL.ToString();
                     }
+                    readerVal.Close();
                 }
                 else
                 {
@@ -136,6 +140,7 @@ namespace SDE
                     {
                         valueStr = readerVal.GetString(0);
                     }
+                    readerVal.Close();
                 }
 
                 CommonData.ShpAttr substance;
@@ -144,6 +149,7 @@ namespace SDE
 
                 array.Add(substance);
             }
+            reader.Close();
 
             CommonData.ArrayShpAttr arrayValue;
             arrayValue.arrayData = new CommonData.ShpAttr[array.Count];
@@ -179,6 +185,7 @@ namespace SDE
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
@@ -208,19 +215,26 @@ namespace SDE
 
             OracleDataReader reader = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parms);
 
-            if (reader.Read())
+            try
             {
-                fileSize = reader.GetBytes(0, 0, null, 0, 0);
-                ret.ShpFile = new Byte[fileSize];
-                reader.GetBytes(0, (long)0, ret.ShpFile, 0, (int)fileSize);
+                if (reader.Read())
+                {
+                    fileSize = reader.GetBytes(0, 0, null, 0, 0);
+                    ret.ShpFile = new Byte[fileSize];
+                    reader.GetBytes(0, (long)0, ret.ShpFile, 0, (int)fileSize);
 
-                fileSize = reader.GetBytes(1, 0, null, 0, 0);
-                ret.ShxFile = new Byte[fileSize];
-                reader.GetBytes(1, (long)0, ret.ShxFile, 0, (int)fileSize);
+                    fileSize = reader.GetBytes(1, 0, null, 0, 0);
+                    ret.ShxFile = new Byte[fileSize];
+                    reader.GetBytes(1, (long)0, ret.ShxFile, 0, (int)fileSize);
 
-                reader.Close();
+                    reader.Close();
+                }
+                else
+                {
+                    reader.Close();
+                }
             }
-            else
+            finally
             {
                 reader.Close();
             }

@@ -135,19 +135,20 @@ namespace SDE
                     {
                         signInfo.level = sqlAttReader2.GetString(0);
                     }
+                    sqlAttReader2.Close();
                     signInfo.vrmlname = vn;
                 }
             }
             catch (System.Exception eSql)
             {
+                throw;
             }
             finally
             {
-                // Only the outer reader is closed here.
+                // The level's reader is closed above, right after its read.
                 sqlAttReader.Close();
             }
-            // With no row, or on any exception, the object comes back with whatever fields were
-            // already set.
+            // With no row, the object comes back with its defaults.
             return signInfo;
         }
 
@@ -171,8 +172,8 @@ namespace SDE
                 {
                     SignInfoOut signInfo = new SignInfoOut();
                     signInfo.id = Convert.ToInt32(queryDataset.Tables[0].Rows[i][0]);
-                    // The direct string casts throw on a DBNull value. The catch then leaves
-                    // arrayData unset.
+                    // The direct string casts throw on a DBNull value, and the error reaches the
+                    // caller.
                     signInfo.name = (string)queryDataset.Tables[0].Rows[i][1];
                     signInfo.vrmlname = (string)queryDataset.Tables[0].Rows[i][2];
                     signInfo.type = (string)queryDataset.Tables[0].Rows[i][3];
@@ -182,8 +183,7 @@ namespace SDE
                     signInfo.level = (string)queryDataset.Tables[0].Rows[i][7];
                     signInfoArray[i] = signInfo;
                 }
-                // arrayData is set only after every row converts, so a failure partway returns an
-                // object with no array.
+                // arrayData is set only after every row converts.
                 arraySignInfo.arrayData = signInfoArray;
 
                 //清除datasqt
@@ -191,6 +191,7 @@ namespace SDE
             }
             catch (System.Exception eSql)
             {
+                throw;
             }
             return arraySignInfo;
         }
@@ -211,12 +212,13 @@ namespace SDE
                 if (sqlAttReader.Read())
                 {
                     // The count must be an int column, as COUNT(*) returns. A bigint column would
-                    // throw, and the method would return 0.
+                    // throw.
                     count = sqlAttReader.GetInt32(0);
                 }
             }
             catch (System.Exception eSql)
             {
+                throw;
             }
             finally
             {
@@ -233,7 +235,7 @@ namespace SDE
         /// <returns></returns>
         public int QuerySignInfoOrg(string selectQuery, string SqlConString)
         {
-            // Zero is returned both when there is no row and when reading fails.
+            // Zero is returned when there is no row.
             int order = 0;
             SqlDataReader sqlAttReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
             try
@@ -246,6 +248,7 @@ namespace SDE
             }
             catch (System.Exception eSql)
             {
+                throw;
             }
             finally
             {

@@ -40,6 +40,14 @@ namespace System.Data.OracleClient
             mariaDb.UserID = (string)oracle["User ID"];
             mariaDb.Password = (string)oracle["Password"];
             mariaDb.Database = mariaDb.UserID;
+            // OracleClient's pool keys mean the same to MySqlConnector.
+            foreach (string key in new[] { "Pooling", "Max Pool Size", "Min Pool Size" })
+            {
+                if (oracle.ContainsKey(key))
+                {
+                    mariaDb[key] = oracle[key];
+                }
+            }
             return mariaDb.ConnectionString;
         }
 

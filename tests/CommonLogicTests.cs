@@ -41,6 +41,18 @@ namespace SDE.Tests
         }
 
         [Fact]
+        public void J3_J15_TableChecksGiveTheirConnectionBack()
+        {
+            string tableQuery = "select table_name from information_schema.tables where table_schema = database() and table_name = 'BASE_block'";
+            // A pool of one connection serves call after call only when each call closes its reader.
+            for (int call = 0; call < 2; call++)
+            {
+                Assert.True(logic.ExistTlb(tableQuery, Db.SqlPool(1)));
+                Assert.True(logic.ExistTlbOrcl(tableQuery, Db.OrclPool(1)));
+            }
+        }
+
+        [Fact]
         public void J15_GenericOracleCallsStoreAndReadFiles()
         {
             Db.Clear("BASE_METADATA_twohalfdata");
@@ -55,6 +67,8 @@ namespace SDE.Tests
 
             Assert.True(logic.ExecuteNonQueryOrcl("update BASE_METADATA_twohalfdata set name = 'east.png' where id = 1", Db.Orcl));
             Assert.False(logic.ExecuteNonQueryOrcl("update BASE_nothing set name = 'east.png'", Db.Orcl));
+            // A statement that counts no rows gives -1, and it succeeded all the same.
+            Assert.True(logic.ExecuteNonQueryOrcl("analyze table BASE_METADATA_twohalfdata", Db.Orcl));
             Assert.True(logic.TlbExistDataOrcl("select count(*) from BASE_METADATA_twohalfdata where name = 'east.png'", Db.Orcl));
             Assert.False(logic.TlbExistDataOrcl("select count(*) from BASE_METADATA_twohalfdata where name = 'north.png'", Db.Orcl));
             Assert.False(logic.TlbExistDataOrcl("select count(*) from BASE_nothing", Db.Orcl));

@@ -19,6 +19,20 @@ namespace SDE.Tests
         public static readonly string Orcl = new CommonLogic().ConvertToConStrOrcl(
             new DBLinkParam { DBName = "localhost", UserName = "sde", Pwd = "sde" });
 
+        /// <summary>
+        /// The same connection strings with a pool of only size connections: a reader that a call
+        /// leaves open keeps one of them, and a later call waits for it and fails.
+        /// </summary>
+        public static string SqlPool(int size)
+        {
+            return Sql.Replace("Max Pool Size = 100;Min Pool Size = 10", "Max Pool Size = " + size + ";Min Pool Size = 0");
+        }
+
+        public static string OrclPool(int size)
+        {
+            return Orcl + "Max Pool Size=" + size + ";";
+        }
+
         public static void Clear(params string[] tables)
         {
             foreach (string table in tables)

@@ -1,3 +1,4 @@
+using System;
 using SDE.CommonData;
 using Xunit;
 
@@ -47,6 +48,21 @@ namespace SDE.Tests
             Assert.True(logic.ExistWSLocalDB("sde", query, Db.Sql));
             Assert.False(logic.ExistWSLocalDB("SDE", query, Db.Sql));
             Assert.False(logic.ExistWSLocalDB("nowhere", query, Db.Sql));
+        }
+
+        [Fact]
+        public void J4_J5_AMetadataRowThatCannotBeReadIsAnError()
+        {
+            new CommonLogic().ExecuteNonQuery("insert into BASE_METADATA_city (c_name) values ('Kyoto')", Db.Sql);
+            logic.AddProjectMetaData("sp_add_project", new ProjectMeta { projectName = "BLD_prj", projectType = "building", projectDate = "2024-05-01 10:30:00" }, Db.Sql);
+
+            // Kyoto has no coordinates.
+            Assert.ThrowsAny<Exception>(() => logic.QueryCityMetaData("select c_name, c_minx, c_miny, c_minz, c_maxx, c_maxy, c_maxz,"
+                + " c_latitude, c_longitude, c_state, c_version from BASE_METADATA_city", Db.Sql));
+            // The date column is a datetime, not text.
+            Assert.ThrowsAny<Exception>(() => logic.QueryProjectMetaData("select prj_name, type, date from BASE_METADATA_prj", Db.Sql));
+            // A list without a name column cannot say that the database is missing.
+            Assert.ThrowsAny<Exception>(() => logic.ExistWSLocalDB("sde", "select schema_name from information_schema.schemata", Db.Sql));
         }
     }
 }

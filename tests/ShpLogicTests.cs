@@ -16,6 +16,9 @@ namespace SDE.Tests
             common.ExecuteNonQuery("insert into roads_attr values (1, 'Ring Road', 'main'), (2, 'Lake Lane', 'side')", Db.Sql);
         }
 
+        private const string Columns =
+            "select column_name from information_schema.columns where table_schema = database() and table_name = 'roads_attr' order by ordinal_position";
+
         private static ShpData Layer(string name, byte first)
         {
             return new ShpData { name = name, minX = 1, minY = 2, minZ = 3, maxX = 4, maxY = 5, maxZ = 6,
@@ -35,12 +38,12 @@ namespace SDE.Tests
             Assert.Equal(new byte[] { 20, 2, 2 }, rivers.ShxFile);
             Assert.Equal(new byte[] { 8 }, common.QueryData("select tree_file from VectorTree where name = 'side'", Db.Sql));
 
-            ArrayShpAttr attrs = logic.QueryShpAttrData("roads_attr", 2,
-                "select column_name from information_schema.columns where table_schema = database() and table_name = 'roads_attr' order by ordinal_position",
-                Db.Sql);
+            // Every reader gives its connection back, so two connections carry one walk after another.
+            ArrayShpAttr attrs = logic.QueryShpAttrData("roads_attr", 2, Columns, Db.SqlPool(2));
             Assert.Equal(3, attrs.arraySize);
             Assert.Equal(new[] { new ShpAttr { ShpAttrFld = "FID", ShpAttrValue = "2" }, new ShpAttr { ShpAttrFld = "NAME", ShpAttrValue = "Lake Lane" },
                 new ShpAttr { ShpAttrFld = "KIND", ShpAttrValue = "side" } }, attrs.arrayData);
+            Assert.Equal(attrs.arrayData, logic.QueryShpAttrData("roads_attr", 2, Columns, Db.SqlPool(2)).arrayData);
 
             Assert.Equal(default(ShpShxData), logic.QueryShpShxData("select SHP, SHX from VectorData where name = 'lakes'", Db.Sql));
         }
@@ -59,10 +62,11 @@ namespace SDE.Tests
             Assert.Equal("-1.5", common.GetStringID("select cast(minx as char) from VectorData where name = 'lakes'", Db.Sql));
             Assert.Equal(default(ShpShxData), logic.QueryShpShxDataOrcl("ponds", "ora_shp", Db.Orcl));
 
-            ArrayShpAttr attrs = logic.QueryShpAttrDataOrcl("roads_attr", 1,
-                "select column_name from information_schema.columns where table_schema = database() and table_name = 'roads_attr' order by ordinal_position",
-                Db.Orcl);
-            Assert.Equal(new[] { "1", "Ring Road", "main" }, System.Array.ConvertAll(attrs.arrayData, a => a.ShpAttrValue));
+            for (int call = 0; call < 2; call++)
+            {
+                ArrayShpAttr attrs = logic.QueryShpAttrDataOrcl("roads_attr", 1, Columns, Db.OrclPool(2));
+                Assert.Equal(new[] { "1", "Ring Road", "main" }, System.Array.ConvertAll(attrs.arrayData, a => a.ShpAttrValue));
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using SDE.CommonData;
 using Xunit;
 
@@ -26,9 +27,10 @@ namespace SDE.Tests
             AddSign("North Station", "station", 1.5f, 2.5f, 3.5f);
             AddSign("West Park", "park", -10f, 20.25f, 0f);
 
-            SignInfoOut park = logic.QuerySignInfo(
-                "select sign_id, sign_name, sign_type, sign_x, sign_y, sign_z from BASE_sign where sign_name = 'West Park'",
-                Db.Sql, "park.wrl");
+            // The level's reader gives its connection back too, so two connections serve call after call.
+            string parkQuery = "select sign_id, sign_name, sign_type, sign_x, sign_y, sign_z from BASE_sign where sign_name = 'West Park'";
+            SignInfoOut park = logic.QuerySignInfo(parkQuery, Db.SqlPool(2), "park.wrl");
+            Assert.Equal(park, logic.QuerySignInfo(parkQuery, Db.SqlPool(2), "park.wrl"));
             Assert.True(park.id > 0);
             Assert.Equal(("West Park", "park", "3", "park.wrl"), (park.name, park.type, park.level, park.vrmlname));
             Assert.Equal((-10f, 20.25f, 0f), (park.x, park.y, park.z));
@@ -59,6 +61,21 @@ namespace SDE.Tests
                 "select sign_id, sign_name, sign_type, sign_x, sign_y, sign_z from BASE_sign where sign_type = 'lake'", Db.Sql, "x");
             Assert.Equal(default(SignInfoOut), none);
             Assert.Equal(0, logic.QuerySignInfoCount("select count(*) from BASE_sign where sign_type = 'lake'", Db.Sql));
+        }
+
+        [Fact]
+        public void J8_ASignRowThatCannotBeReadIsAnErrorNotAHalfFilledSign()
+        {
+            AddSign("Old Tower", "tower", 1f, 1f, 1f);
+            new CommonLogic().ExecuteNonQuery("insert into BASE_sign (sign_type, sign_x, sign_y, sign_z) values ('lake', 0, 0, 0)", Db.Sql);
+
+            // The lake sign has no name.
+            Assert.ThrowsAny<Exception>(() => logic.QuerySignInfo(
+                "select sign_id, sign_name, sign_type, sign_x, sign_y, sign_z from BASE_sign where sign_type = 'lake'", Db.Sql, "lake.wrl"));
+            // The tower's type has no level row, so the left join gives it no level.
+            Assert.ThrowsAny<Exception>(() => logic.QuerySignInfoArray(
+                "select s.sign_id, s.sign_name, s.sign_vrmlname, s.sign_type, s.sign_x, s.sign_y, s.sign_z, l.sl_level"
+                + " from BASE_sign s left join BASE_sign_level l on l.sl_type = s.sign_type where s.sign_type = 'tower'", Db.Sql));
         }
     }
 }
