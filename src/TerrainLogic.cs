@@ -46,6 +46,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -80,6 +81,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -121,17 +123,24 @@ namespace SDE
 			System.Data.OracleClient.OracleDataReader rdr = DBCore.OracleHelper.ExecuteReader(SqlConString,System.Data.CommandType.StoredProcedure,selectQuery,parms);
 			// With no row the method returns null rather than an empty array, so callers must
 			// check for null.
-			if(rdr.Read())
+			try
 			{
-				// A null buffer makes GetBytes return the full field length, so the first call
-				// sizes the array and the second copies it. The size is cast to int, so a value
-				// over 2 GB cannot be copied in one call.
-				blobSize=rdr.GetBytes(0,0,null,0,0);
-				byteData = new byte[blobSize];
-				rdr.GetBytes(0,0,byteData,0,(int)blobSize);
-				rdr.Close();
+				if(rdr.Read())
+				{
+					// A null buffer makes GetBytes return the full field length, so the first call
+					// sizes the array and the second copies it. The size is cast to int, so a value
+					// over 2 GB cannot be copied in one call.
+					blobSize=rdr.GetBytes(0,0,null,0,0);
+					byteData = new byte[blobSize];
+					rdr.GetBytes(0,0,byteData,0,(int)blobSize);
+					rdr.Close();
+				}
+				else
+				{
+					rdr.Close();
+				}
 			}
-			else
+			finally
 			{
 				rdr.Close();
 			}
@@ -157,6 +166,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -205,6 +215,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -236,6 +247,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -268,6 +280,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -276,8 +289,8 @@ namespace SDE
 			return demMetaData;
 		}
 		/// <summary>
-		/// This returns 0 when the query yields no row or the read fails, so a stored 0 and a
-		/// missing value look the same.
+		/// This returns 0 when the query yields no row, so a stored 0 and a missing value look
+		/// the same.
 		/// </summary>
 		public float QueryLoadSpace(string selectQuery,string SqlConString)
 		{
@@ -292,6 +305,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -598,13 +612,13 @@ namespace SDE
 			{
 				sa.Fill(ds, "BASE_dem_dom");
 				// mFldDOMData names the column to overwrite. If there are no rows, an unknown
-				// column or an update failure, the error is swallowed and the method still returns
-				// true.
+				// column or an update failure, the method returns false.
 				ds.Tables["BASE_dem_dom"].Rows[0][mFldDOMData] = file;
 				sa.Update(ds,"BASE_dem_dom");
 			}
 			catch(Exception e)
 			{
+				return false;
 			}
 			finally
 			{
@@ -648,6 +662,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -689,6 +704,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -718,17 +734,24 @@ namespace SDE
 			parms[i].Direction = System.Data.ParameterDirection.Output;
 			long blobSize;
 			System.Data.OracleClient.OracleDataReader rdr = DBCore.OracleHelper.ExecuteReader(SqlConString,System.Data.CommandType.StoredProcedure,selectQuery,parms);
-			if(rdr.Read())
+			try
 			{
-				blobSize=rdr.GetBytes(0,0,null,0,0);
-				demDomData.demFile = new byte[blobSize];
-				rdr.GetBytes(0,0,demDomData.demFile,0,(int)blobSize);
-				blobSize=rdr.GetBytes(1,0,null,0,0);
-				demDomData.domFile = new byte[blobSize];
-				rdr.GetBytes(1,0,demDomData.domFile,0,(int)blobSize);
-				rdr.Close();
+				if(rdr.Read())
+				{
+					blobSize=rdr.GetBytes(0,0,null,0,0);
+					demDomData.demFile = new byte[blobSize];
+					rdr.GetBytes(0,0,demDomData.demFile,0,(int)blobSize);
+					blobSize=rdr.GetBytes(1,0,null,0,0);
+					demDomData.domFile = new byte[blobSize];
+					rdr.GetBytes(1,0,demDomData.domFile,0,(int)blobSize);
+					rdr.Close();
+				}
+				else
+				{
+					rdr.Close();
+				}
 			}
-			else
+			finally
 			{
 				rdr.Close();
 			}
@@ -766,6 +789,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -807,6 +831,7 @@ namespace SDE
 			}
 			catch(Exception e)
 			{
+				throw;
 			}
 			finally
 			{
@@ -1082,13 +1107,19 @@ namespace SDE
 		{
 			int layerValue = 0;
 			System.Data.OracleClient.OracleDataReader odr = DBCore.OracleHelper.ExecuteReader(SqlConString,System.Data.CommandType.Text,selectQuery);
-			if(odr.Read())
+			try
 			{
-				// The value is converted through a string, so a decimal or NULL value makes
-				// Convert.ToInt32 throw, and this method has no catch.
-				layerValue = Convert.ToInt32(odr[0].ToString());
+				if(odr.Read())
+				{
+					// The value is converted through a string, so a decimal or NULL value makes
+					// Convert.ToInt32 throw, and this method has no catch.
+					layerValue = Convert.ToInt32(odr[0].ToString());
+				}
 			}
-			odr.Close();
+			finally
+			{
+				odr.Close();
+			}
 			return layerValue;
 		}
 		/// <summary>

@@ -155,17 +155,24 @@ namespace SDE
             parameters[i].Direction = ParameterDirection.Output;
             long size = 0;
             OracleDataReader oracleDataReader = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parameters);
-            if (oracleDataReader.Read())
+            try
             {
-                // Passing a null buffer returns only the length of the BLOB in column 0. That
-                // length then sizes the array for the real copy.
-                size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
-                // The cast to int limits the blob that can be read to int.MaxValue bytes.
-                twohalfdata = new byte[(int)size];
-                oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                oracleDataReader.Close();
+                if (oracleDataReader.Read())
+                {
+                    // Passing a null buffer returns only the length of the BLOB in column 0. That
+                    // length then sizes the array for the real copy.
+                    size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
+                    // The cast to int limits the blob that can be read to int.MaxValue bytes.
+                    twohalfdata = new byte[(int)size];
+                    oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
+                    oracleDataReader.Close();
+                }
+                else
+                {
+                    oracleDataReader.Close();
+                }
             }
-            else
+            finally
             {
                 oracleDataReader.Close();
             }
@@ -195,16 +202,23 @@ namespace SDE
             parameters1[i].Direction = ParameterDirection.Output;
             long size = 0;
             OracleDataReader oracleDataReader1 = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parameters1);
-            if (oracleDataReader1.Read())
+            try
             {
-                // Same two-step BLOB read: first get the length, then copy into an array of
-                // exactly that size.
-                size = oracleDataReader1.GetBytes(0, 0, null, 0, 0);
-                mDTwohalfDataAndName.filedata = new byte[(int)size];
-                oracleDataReader1.GetBytes(0, 0, mDTwohalfDataAndName.filedata, 0, (int)size);
-                oracleDataReader1.Close();
+                if (oracleDataReader1.Read())
+                {
+                    // Same two-step BLOB read: first get the length, then copy into an array of
+                    // exactly that size.
+                    size = oracleDataReader1.GetBytes(0, 0, null, 0, 0);
+                    mDTwohalfDataAndName.filedata = new byte[(int)size];
+                    oracleDataReader1.GetBytes(0, 0, mDTwohalfDataAndName.filedata, 0, (int)size);
+                    oracleDataReader1.Close();
+                }
+                else
+                {
+                    oracleDataReader1.Close();
+                }
             }
-            else
+            finally
             {
                 oracleDataReader1.Close();
             }

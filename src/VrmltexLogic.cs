@@ -59,9 +59,9 @@ namespace SDE
 		}
 		catch(Exception e)
 		{
-			// Any read error ends the loop without reaching the caller. The boxes read before the
-			// error are still returned, so a partial result looks like a complete one.
+			// A read error reaches the caller, rather than a partial result.
 			e.ToString();
+			throw;
 		}
 		finally
 		{
@@ -826,7 +826,7 @@ namespace SDE
 			CommonData.VrmlPartData vrmlData, string selectQuery, string SqlConString)
 		{
 			// Same load-modify-update pattern as the SQL Server version, but every error,
-			// including a missing row, is caught. The method returns true in all cases.
+			// including a missing row, is caught, and the method returns false.
 			try
 				{
 				OracleConnection myConnection = new OracleConnection(SqlConString);
@@ -846,6 +846,7 @@ namespace SDE
 			catch(Exception e)
 				{
 				e.ToString();
+				return false;
 				}
 			
 			return true;
@@ -894,32 +895,39 @@ namespace SDE
 			OracleDataReader MyReader = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, 
 				selectQuery, aryParam);
 		// The cursor must return obj_id, obj_name, the BLOB at position 2, and mark.
-		if( MyReader.Read() )
-			{
-			//OBJID
-			texData.id = Convert.ToInt32(MyReader["obj_id"].ToString());
+		try
+		{
+			if( MyReader.Read() )
+				{
+				//OBJID
+				texData.id = Convert.ToInt32(MyReader["obj_id"].ToString());
 		
-			//名称
-			texData.name = MyReader["obj_name"].ToString();
+				//名称
+				texData.name = MyReader["obj_name"].ToString();
 			
-			long quantityRead = 0;
-			// A null buffer makes GetBytes return the field length. The second call copies the
-			// bytes into an array of exactly that size. For example, a 2048-byte BLOB gives a
-			// 2048-byte array.
-			quantityRead = MyReader.GetBytes(2, 0, null, 0, 0);
-			texData.data = new byte[quantityRead];
-			MyReader.GetBytes(2, 0, texData.data, 0, (int)quantityRead);
+				long quantityRead = 0;
+				// A null buffer makes GetBytes return the field length. The second call copies the
+				// bytes into an array of exactly that size. For example, a 2048-byte BLOB gives a
+				// 2048-byte array.
+				quantityRead = MyReader.GetBytes(2, 0, null, 0, 0);
+				texData.data = new byte[quantityRead];
+				MyReader.GetBytes(2, 0, texData.data, 0, (int)quantityRead);
 			
-			//Mark
-			texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
+				//Mark
+				texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
+				MyReader.Close();
+				}
+			else
+				{
+				// Closing on both paths frees the cursor. If a read inside the if throws, the
+				// finally below closes it.
+				MyReader.Close();
+				}
+		}
+		finally
+		{
 			MyReader.Close();
-			}
-		else
-			{
-			// Closing on both paths frees the cursor. An exception inside the if skips both
-			// closes.
-			MyReader.Close();
-			}
+		}
 	
 			return texData;
 		}
@@ -969,28 +977,35 @@ namespace SDE
 				CommandType.StoredProcedure, 
 				selectQuery, aryParam);
 		// This cursor's columns are named id, name and mark, with the BLOB at position 2.
-		if( MyReader.Read() )
-			{
-			//OBJID
-			texData.id = Convert.ToInt32(MyReader["id"].ToString());
+		try
+		{
+			if( MyReader.Read() )
+				{
+				//OBJID
+				texData.id = Convert.ToInt32(MyReader["id"].ToString());
 		
-			//名称
-			texData.name = MyReader["name"].ToString();
+				//名称
+				texData.name = MyReader["name"].ToString();
 			
-			long quantityRead = 0;
-			// Reads the length first, then copies the bytes, as in QueryVrmldataSTOrcl.
-			quantityRead = MyReader.GetBytes(2, 0, null, 0, 0);
-			texData.data = new byte[quantityRead];
-			MyReader.GetBytes(2, 0, texData.data, 0, (int)quantityRead);
+				long quantityRead = 0;
+				// Reads the length first, then copies the bytes, as in QueryVrmldataSTOrcl.
+				quantityRead = MyReader.GetBytes(2, 0, null, 0, 0);
+				texData.data = new byte[quantityRead];
+				MyReader.GetBytes(2, 0, texData.data, 0, (int)quantityRead);
 			
-			//Mark
-			texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
+				//Mark
+				texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
+				MyReader.Close();
+				}
+			else
+				{
+				MyReader.Close();
+				}
+		}
+		finally
+		{
 			MyReader.Close();
-			}
-		else
-			{
-			MyReader.Close();
-			}
+		}
 	
 			return texData;
 		}
@@ -1210,7 +1225,7 @@ namespace SDE
 		public bool UpdateTexSTOrcl(
 			CommonData.VrmlPartData vrmlData, string selectQuery, string SqlConString)
 		{
-			// Errors, including a missing row, are caught. The result is always true.
+			// Errors, including a missing row, are caught, and the result is false.
 			try
 			{
 				OracleConnection myConnection = new OracleConnection(SqlConString);
@@ -1230,6 +1245,7 @@ namespace SDE
 			catch(Exception e)
 			{
 				e.ToString();
+				return false;
 			}
 			
 			return true;

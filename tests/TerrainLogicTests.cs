@@ -27,6 +27,8 @@ namespace SDE.Tests
             Assert.True(logic.UpdateNormalDomData("g1", "sp_update_normal_dom", new byte[] { 11 }, Db.Sql));
             Assert.True(logic.UpdateNormalDomData("g2", "sp_update_normal_dom", new byte[] { 22 }, Db.Sql));
             Assert.True(logic.UpdateWaveDomData("select dem_id, file_dom00 from BASE_dem_dom where grid_name = 'g3'", Db.Sql, new byte[] { 33 }, "file_dom00"));
+            // No row to change: nothing is saved.
+            Assert.False(logic.UpdateWaveDomData("select dem_id, file_dom00 from BASE_dem_dom where grid_name = 'g9'", Db.Sql, new byte[] { 99 }, "file_dom00"));
 
             ArrayDemBox layer1 = logic.QueryAllDemBox("select grid_name, minx, miny, minz, maxx, maxy, maxz from BASE_dem_dom where layer = 1 order by grid_name", Db.Sql);
             Assert.Equal(2, layer1.arraySize);

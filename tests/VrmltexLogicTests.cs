@@ -111,11 +111,14 @@ namespace SDE.Tests
             Assert.Equal(new[] { "bridge", "tower", null }, System.Array.ConvertAll(models, m => m.name));
 
             Assert.True(logic.UpdatePartObjSTOrcl(new VrmlPartData { file = new byte[] { 9 }, mark = 6 }, "select obj_id, mark, file_coa from BASE_obj where obj_name = 'tower'", Db.Orcl));
+            // No row to change: nothing is saved.
+            Assert.False(logic.UpdatePartObjSTOrcl(new VrmlPartData { file = new byte[] { 8 }, mark = 1 }, "select obj_id, mark, file_coa from BASE_obj where obj_name = 'gate'", Db.Orcl));
             TexData tower = logic.QueryVrmldataSTOrcl(1, "ora_obj", Db.Orcl);
             Assert.Equal(6, tower.mark);
             Assert.Equal(new byte[] { 9 }, tower.data);
 
             Assert.True(logic.UpdateTexSTOrcl(new VrmlPartData { file = new byte[] { 3, 3 }, mark = 9 }, "select id, mark, file_texture from BASE_texture where name = 'glass.jpg'", Db.Orcl));
+            Assert.False(logic.UpdateTexSTOrcl(new VrmlPartData { file = new byte[] { 4 }, mark = 1 }, "select id, mark, file_texture from BASE_texture where name = 'stone.jpg'", Db.Orcl));
             TexData[] textures = logic.QueryMultTexDataOrcl(new[] { "glass.jpg", "brick.jpg", "stone.jpg" }, "ora_texture", Db.Orcl).arrayData;
             Assert.Equal((2, "glass.jpg", 9), (textures[0].id, textures[0].name, textures[0].mark));
             Assert.Equal(new byte[] { 3, 3 }, textures[0].data);
