@@ -227,11 +227,6 @@ namespace SDE
                     size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
                     twohalfdata = new byte[(int)size];
                     oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                    oracleDataReader.Close();
-                }
-                else
-                {
-                    oracleDataReader.Close();
                 }
             }
             finally
@@ -267,11 +262,6 @@ namespace SDE
                     size = oracleDataReader.GetBytes(0, 0, null, 0, 0);
                     twohalfdata = new byte[(int)size];
                     oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                    oracleDataReader.Close();
-                }
-                else
-                {
-                    oracleDataReader.Close();
                 }
             }
             finally

@@ -227,11 +227,6 @@ namespace SDE
                     ret.ShxFile = new Byte[fileSize];
                     reader.GetBytes(1, (long)0, ret.ShxFile, 0, (int)fileSize);
 
-                    reader.Close();
-                }
-                else
-                {
-                    reader.Close();
                 }
             }
             finally

@@ -133,11 +133,6 @@ namespace SDE
 					blobSize=rdr.GetBytes(0,0,null,0,0);
 					byteData = new byte[blobSize];
 					rdr.GetBytes(0,0,byteData,0,(int)blobSize);
-					rdr.Close();
-				}
-				else
-				{
-					rdr.Close();
 				}
 			}
 			finally
@@ -744,11 +739,6 @@ namespace SDE
 					blobSize=rdr.GetBytes(1,0,null,0,0);
 					demDomData.domFile = new byte[blobSize];
 					rdr.GetBytes(1,0,demDomData.domFile,0,(int)blobSize);
-					rdr.Close();
-				}
-				else
-				{
-					rdr.Close();
 				}
 			}
 			finally

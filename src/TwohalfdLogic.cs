@@ -165,11 +165,6 @@ namespace SDE
                     // The cast to int limits the blob that can be read to int.MaxValue bytes.
                     twohalfdata = new byte[(int)size];
                     oracleDataReader.GetBytes(0, 0, twohalfdata, 0, (int)size);
-                    oracleDataReader.Close();
-                }
-                else
-                {
-                    oracleDataReader.Close();
                 }
             }
             finally
@@ -211,11 +206,6 @@ namespace SDE
                     size = oracleDataReader1.GetBytes(0, 0, null, 0, 0);
                     mDTwohalfDataAndName.filedata = new byte[(int)size];
                     oracleDataReader1.GetBytes(0, 0, mDTwohalfDataAndName.filedata, 0, (int)size);
-                    oracleDataReader1.Close();
-                }
-                else
-                {
-                    oracleDataReader1.Close();
                 }
             }
             finally

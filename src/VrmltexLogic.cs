@@ -915,17 +915,11 @@ namespace SDE
 			
 				//Mark
 				texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
-				MyReader.Close();
-				}
-			else
-				{
-				// Closing on both paths frees the cursor. If a read inside the if throws, the
-				// finally below closes it.
-				MyReader.Close();
 				}
 		}
 		finally
 		{
+			// Closing on every path, a read that throws included, frees the cursor.
 			MyReader.Close();
 		}
 	
@@ -995,11 +989,6 @@ namespace SDE
 			
 				//Mark
 				texData.mark = Convert.ToInt32(MyReader["mark"].ToString());
-				MyReader.Close();
-				}
-			else
-				{
-				MyReader.Close();
 				}
 		}
 		finally
