@@ -281,14 +281,14 @@ namespace SDE
         {
             // Any row at all means true. The query should return rows only when the table exists.
             OracleDataReader sqlDataReader = OracleHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
-            bool isEXist = false;
+            bool isExist = false;
             // The reader is read to the end and closed, which also closes its connection.
             while (sqlDataReader.Read())
             {
-                isEXist = true;
+                isExist = true;
             }
             sqlDataReader.Close();
-            return isEXist;
+            return isExist;
         }
 
         /// <summary>
@@ -302,13 +302,13 @@ namespace SDE
             // This is the SQL Server form of ExistTlbOrcl, with the same rule that any row means
             // true.
             SqlDataReader sqlDataReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
-            bool isEXist = false;
+            bool isExist = false;
             while (sqlDataReader.Read())
             {
-                isEXist = true;
+                isExist = true;
             }
             sqlDataReader.Close();
-            return isEXist;
+            return isExist;
         }
 
         /// <summary>

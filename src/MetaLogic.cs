@@ -24,20 +24,20 @@ namespace SDE
 		/// <summary>
 		/// 增加城市元数据
 		/// </summary>
-		public bool AddCityMetaData(string selectQuery, CityMeta cityMeda, string SqlConString)
+		public bool AddCityMetaData(string selectQuery, CityMeta cityMeta, string SqlConString)
 		{
             SqlParameter[] parameters = { new SqlParameter("c_id", SqlDbType.BigInt), 
-                                          new SqlParameter("c_name", SqlDbType.VarChar, 50){Value=cityMeda.name}, 
-                                          new SqlParameter("c_minx",SqlDbType.Float){Value=cityMeda.minX},
-                                          new SqlParameter("c_miny" ,SqlDbType.Float){Value=cityMeda.minY},
-                                          new SqlParameter("c_minz",SqlDbType.Float){Value=cityMeda.minZ},
-                                          new SqlParameter("c_maxx",SqlDbType.Float){Value=cityMeda.maxX},
-                                          new SqlParameter("c_maxy",SqlDbType.Float){Value=cityMeda.maxY},
-                                          new SqlParameter("c_maxz",SqlDbType.Float){Value=cityMeda.maxZ},                                          
-                                          new SqlParameter("c_latitude",SqlDbType.Float){Value= cityMeda.latitude},
-                                          new SqlParameter("c_longitude",SqlDbType.Float){Value=cityMeda.longitude},
-                                          new SqlParameter("c_state",SqlDbType.VarChar,20){Value=cityMeda.state},
-                                          new SqlParameter("c_version",SqlDbType.VarChar,30){Value=cityMeda.version}
+                                          new SqlParameter("c_name", SqlDbType.VarChar, 50){Value=cityMeta.name}, 
+                                          new SqlParameter("c_minx",SqlDbType.Float){Value=cityMeta.minX},
+                                          new SqlParameter("c_miny" ,SqlDbType.Float){Value=cityMeta.minY},
+                                          new SqlParameter("c_minz",SqlDbType.Float){Value=cityMeta.minZ},
+                                          new SqlParameter("c_maxx",SqlDbType.Float){Value=cityMeta.maxX},
+                                          new SqlParameter("c_maxy",SqlDbType.Float){Value=cityMeta.maxY},
+                                          new SqlParameter("c_maxz",SqlDbType.Float){Value=cityMeta.maxZ},                                          
+                                          new SqlParameter("c_latitude",SqlDbType.Float){Value= cityMeta.latitude},
+                                          new SqlParameter("c_longitude",SqlDbType.Float){Value=cityMeta.longitude},
+                                          new SqlParameter("c_state",SqlDbType.VarChar,20){Value=cityMeta.state},
+                                          new SqlParameter("c_version",SqlDbType.VarChar,30){Value=cityMeta.version}
                                         };
             // Stored procedure named by selectQuery; parameter names must match its parameters.
             // c_id is sent with no value, so it is passed as default and the procedure supplies
@@ -146,7 +146,7 @@ namespace SDE
             // server.
             SqlDataReader myReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
 
-            List<string> arrayWSLcoalDBName = new List<string>();
+            List<string> arrayWSLocalDBName = new List<string>();
 			
 			try
 			{
@@ -157,7 +157,7 @@ namespace SDE
                     if ((myReader["name"].ToString() != "master") && (myReader["name"].ToString() != "model")
                      && (myReader["name"].ToString() != "msdb") && (myReader["name"].ToString() != "tempdb"))
                     {
-                         arrayWSLcoalDBName.Add(myReader["name"].ToString());
+                         arrayWSLocalDBName.Add(myReader["name"].ToString());
                     }
 				}
 			}
@@ -173,12 +173,12 @@ namespace SDE
             // not null.
             DBList dbList = default(DBList);
             {
-                dbList.arrayData = new string[arrayWSLcoalDBName.Count];
-                for (int i = 0; i < arrayWSLcoalDBName.Count; ++i )
+                dbList.arrayData = new string[arrayWSLocalDBName.Count];
+                for (int i = 0; i < arrayWSLocalDBName.Count; ++i )
                 {
-                    dbList.arrayData[i] = arrayWSLcoalDBName[i];
+                    dbList.arrayData[i] = arrayWSLocalDBName[i];
                 }
-                dbList.arraySize = arrayWSLcoalDBName.Count;
+                dbList.arraySize = arrayWSLocalDBName.Count;
 			}
 			return dbList;
         }

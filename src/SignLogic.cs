@@ -186,7 +186,7 @@ namespace SDE
                 // arrayData is set only after every row converts.
                 arraySignInfo.arrayData = signInfoArray;
 
-                //清除datasqt
+                //清除dataset
                 queryDataset.Clear();
             }
             catch (System.Exception eSql)

@@ -451,7 +451,7 @@ namespace SDE
 			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
 			return true;
 		}
-		public bool AddMetaDemData(string selectQuery,CommonData.DemMetaData terrainMeda,string SqlConString)
+		public bool AddMetaDemData(string selectQuery,CommonData.DemMetaData terrainMeta,string SqlConString)
 		{
 			System.Data.SqlClient.SqlParameter parameter1 = new System.Data.SqlClient.SqlParameter();
 			// The id parameter carries no value and is left for the procedure to fill.
@@ -462,44 +462,44 @@ namespace SDE
 			parameter2.ParameterName = "name";
 			parameter2.SqlDbType = System.Data.SqlDbType.VarChar;
 			parameter2.Size = 50;
-			parameter2.Value = terrainMeda.name;
+			parameter2.Value = terrainMeta.name;
 
 			System.Data.SqlClient.SqlParameter parameter3 = new System.Data.SqlClient.SqlParameter();
 			parameter3.ParameterName = "grade_num";
 			parameter3.SqlDbType = System.Data.SqlDbType.Int;
-			parameter3.Value = terrainMeda.gradeNum;
+			parameter3.Value = terrainMeta.gradeNum;
 
 			System.Data.SqlClient.SqlParameter parameter4 = new System.Data.SqlClient.SqlParameter();
 			parameter4.ParameterName = "ncols";
 			parameter4.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter4.Value = terrainMeda.cols;
+			parameter4.Value = terrainMeta.cols;
 
 			System.Data.SqlClient.SqlParameter parameter5 = new System.Data.SqlClient.SqlParameter();
 			parameter5.ParameterName = "nrows";
 			parameter5.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter5.Value = terrainMeda.rows;
+			parameter5.Value = terrainMeta.rows;
 
 
 			System.Data.SqlClient.SqlParameter parameter6 = new System.Data.SqlClient.SqlParameter();
 			parameter6.ParameterName = "xllcorner";
 			parameter6.SqlDbType = System.Data.SqlDbType.Float;
-			parameter6.Value = terrainMeda.xllCorner;
+			parameter6.Value = terrainMeta.xllCorner;
 
 			System.Data.SqlClient.SqlParameter parameter7 = new System.Data.SqlClient.SqlParameter();
 			parameter7.ParameterName = "yllcorner";
 			parameter7.SqlDbType = System.Data.SqlDbType.Float;
-			parameter7.Value = terrainMeda.yllCorner;
+			parameter7.Value = terrainMeta.yllCorner;
 
 			System.Data.SqlClient.SqlParameter parameter8 = new System.Data.SqlClient.SqlParameter();
 			parameter8.ParameterName = "cellsize";
 			parameter8.SqlDbType = System.Data.SqlDbType.Float;
-			parameter8.Value = terrainMeda.cellSize;
+			parameter8.Value = terrainMeta.cellSize;
 
 			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8};
 			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
 			return true;
 		}
-		public bool AddMetaDemDataA(string selectQuery,CommonData.DemMetaDataA terrainMeda,string SqlConString)
+		public bool AddMetaDemDataA(string selectQuery,CommonData.DemMetaDataA terrainMeta,string SqlConString)
 		{
 			System.Data.SqlClient.SqlParameter parameter1 = new System.Data.SqlClient.SqlParameter();
 			parameter1.ParameterName = "id";
@@ -509,48 +509,48 @@ namespace SDE
 			parameter2.ParameterName = "name";
 			parameter2.SqlDbType = System.Data.SqlDbType.VarChar;
 			parameter2.Size = 50;
-			parameter2.Value = terrainMeda.name;
+			parameter2.Value = terrainMeta.name;
 
 			System.Data.SqlClient.SqlParameter parameter3 = new System.Data.SqlClient.SqlParameter();
 			parameter3.ParameterName = "grade_num";
 			parameter3.SqlDbType = System.Data.SqlDbType.Int;
-			parameter3.Value = terrainMeda.gradeNum;
+			parameter3.Value = terrainMeta.gradeNum;
 
 			System.Data.SqlClient.SqlParameter parameter4 = new System.Data.SqlClient.SqlParameter();
 			parameter4.ParameterName = "ncols";
 			parameter4.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter4.Value = terrainMeda.cols;
+			parameter4.Value = terrainMeta.cols;
 
 			System.Data.SqlClient.SqlParameter parameter5 = new System.Data.SqlClient.SqlParameter();
 			parameter5.ParameterName = "nrows";
 			parameter5.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter5.Value = terrainMeda.rows;
+			parameter5.Value = terrainMeta.rows;
 
 
 			System.Data.SqlClient.SqlParameter parameter6 = new System.Data.SqlClient.SqlParameter();
 			parameter6.ParameterName = "xllcorner";
 			parameter6.SqlDbType = System.Data.SqlDbType.Float;
-			parameter6.Value = terrainMeda.xllCorner;
+			parameter6.Value = terrainMeta.xllCorner;
 
 			System.Data.SqlClient.SqlParameter parameter7 = new System.Data.SqlClient.SqlParameter();
 			parameter7.ParameterName = "yllcorner";
 			parameter7.SqlDbType = System.Data.SqlDbType.Float;
-			parameter7.Value = terrainMeda.yllCorner;
+			parameter7.Value = terrainMeta.yllCorner;
 
 			System.Data.SqlClient.SqlParameter parameter8 = new System.Data.SqlClient.SqlParameter();
 			parameter8.ParameterName = "cellsize";
 			parameter8.SqlDbType = System.Data.SqlDbType.Float;
-			parameter8.Value = terrainMeda.cellSize;
+			parameter8.Value = terrainMeta.cellSize;
 
 			System.Data.SqlClient.SqlParameter parameter9 = new System.Data.SqlClient.SqlParameter();
 			parameter9.ParameterName = "xbian";
 			parameter9.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter9.Value = terrainMeda.xbian;
+			parameter9.Value = terrainMeta.xbian;
 
 			System.Data.SqlClient.SqlParameter parameter10 = new System.Data.SqlClient.SqlParameter();
 			parameter10.ParameterName = "ybian";
 			parameter10.SqlDbType = System.Data.SqlDbType.BigInt;
-			parameter10.Value = terrainMeda.ybian;
+			parameter10.Value = terrainMeta.ybian;
 
 			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
 			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
@@ -990,7 +990,7 @@ namespace SDE
 		/// The metadata values and the terrain tree blob are written in one transaction. A null
 		/// terrainTree causes a rollback and a false return.
 		/// </summary>
-		public bool AddMetaDemDataOrcl(string selectQuery,CommonData.DemMetaData terrainMeda,string SqlConString)
+		public bool AddMetaDemDataOrcl(string selectQuery,CommonData.DemMetaData terrainMeta,string SqlConString)
 		{
 			System.Data.OracleClient.OracleConnection conn=new System.Data.OracleClient.OracleConnection(SqlConString);
 			conn.Open();
@@ -1005,22 +1005,22 @@ namespace SDE
 				mycmd.CommandType=System.Data.CommandType.StoredProcedure;
 				mycmd.Parameters.Clear();
 				mycmd.Parameters.Add("v_name",System.Data.OracleClient.OracleType.VarChar,50);
-				mycmd.Parameters["v_name"].Value = terrainMeda.name;
+				mycmd.Parameters["v_name"].Value = terrainMeta.name;
 				mycmd.Parameters.Add("v_gradenum",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_gradenum"].Value = terrainMeda.gradeNum;
+				mycmd.Parameters["v_gradenum"].Value = terrainMeta.gradeNum;
 				mycmd.Parameters.Add("v_ncols",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_ncols"].Value = terrainMeda.cols;
+				mycmd.Parameters["v_ncols"].Value = terrainMeta.cols;
 				mycmd.Parameters.Add("v_nrows",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_nrows"].Value = terrainMeda.rows;
+				mycmd.Parameters["v_nrows"].Value = terrainMeta.rows;
 				mycmd.Parameters.Add("v_xllcorner",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_xllcorner"].Value = terrainMeda.xllCorner;
+				mycmd.Parameters["v_xllcorner"].Value = terrainMeta.xllCorner;
 				mycmd.Parameters.Add("v_yllcorner",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_yllcorner"].Value = terrainMeda.yllCorner;
+				mycmd.Parameters["v_yllcorner"].Value = terrainMeta.yllCorner;
 				mycmd.Parameters.Add("v_cellsize",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_cellsize"].Value = terrainMeda.cellSize;
+				mycmd.Parameters["v_cellsize"].Value = terrainMeta.cellSize;
 				mycmd.Parameters.Add("v_file",System.Data.OracleClient.OracleType.Blob);
 				templob.BeginBatch(System.Data.OracleClient.OracleLobOpenMode.ReadWrite);
-				templob.Write(terrainMeda.terrainTree,0,terrainMeda.terrainTree.Length);
+				templob.Write(terrainMeta.terrainTree,0,terrainMeta.terrainTree.Length);
 				templob.EndBatch();
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.ExecuteNonQuery();
@@ -1041,7 +1041,7 @@ namespace SDE
 		/// This is the same as AddMetaDemDataOrcl with xbian and ybian added. Parameters bind by
 		/// name, so adding them after v_file does not disturb the binding.
 		/// </summary>
-		public bool AddMetaDemDataOrclA(string selectQuery,CommonData.DemMetaDataA terrainMeda,string SqlConString)
+		public bool AddMetaDemDataOrclA(string selectQuery,CommonData.DemMetaDataA terrainMeta,string SqlConString)
 		{
 			System.Data.OracleClient.OracleConnection conn=new System.Data.OracleClient.OracleConnection(SqlConString);
 			conn.Open();
@@ -1056,28 +1056,28 @@ namespace SDE
 				mycmd.CommandType=System.Data.CommandType.StoredProcedure;
 				mycmd.Parameters.Clear();
 				mycmd.Parameters.Add("v_name",System.Data.OracleClient.OracleType.VarChar,50);
-				mycmd.Parameters["v_name"].Value = terrainMeda.name;
+				mycmd.Parameters["v_name"].Value = terrainMeta.name;
 				mycmd.Parameters.Add("v_gradenum",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_gradenum"].Value = terrainMeda.gradeNum;
+				mycmd.Parameters["v_gradenum"].Value = terrainMeta.gradeNum;
 				mycmd.Parameters.Add("v_ncols",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_ncols"].Value = terrainMeda.cols;
+				mycmd.Parameters["v_ncols"].Value = terrainMeta.cols;
 				mycmd.Parameters.Add("v_nrows",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_nrows"].Value = terrainMeda.rows;
+				mycmd.Parameters["v_nrows"].Value = terrainMeta.rows;
 				mycmd.Parameters.Add("v_xllcorner",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_xllcorner"].Value = terrainMeda.xllCorner;
+				mycmd.Parameters["v_xllcorner"].Value = terrainMeta.xllCorner;
 				mycmd.Parameters.Add("v_yllcorner",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_yllcorner"].Value = terrainMeda.yllCorner;
+				mycmd.Parameters["v_yllcorner"].Value = terrainMeta.yllCorner;
 				mycmd.Parameters.Add("v_cellsize",System.Data.OracleClient.OracleType.Float);
-				mycmd.Parameters["v_cellsize"].Value = terrainMeda.cellSize;
+				mycmd.Parameters["v_cellsize"].Value = terrainMeta.cellSize;
 				mycmd.Parameters.Add("v_file",System.Data.OracleClient.OracleType.Blob);
 				templob.BeginBatch(System.Data.OracleClient.OracleLobOpenMode.ReadWrite);
-				templob.Write(terrainMeda.terrainTree,0,terrainMeda.terrainTree.Length);
+				templob.Write(terrainMeta.terrainTree,0,terrainMeta.terrainTree.Length);
 				templob.EndBatch();
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.Parameters.Add("v_xbian",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_xbian"].Value = terrainMeda.xbian;
+				mycmd.Parameters["v_xbian"].Value = terrainMeta.xbian;
 				mycmd.Parameters.Add("v_ybian",System.Data.OracleClient.OracleType.Number);
-				mycmd.Parameters["v_ybian"].Value = terrainMeda.ybian;
+				mycmd.Parameters["v_ybian"].Value = terrainMeta.ybian;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
 				flag = true;
