@@ -85,7 +85,7 @@ namespace SDE
 
             pt.x = System.Convert.ToInt32(id);
             pt.y = System.Convert.ToInt32(x);
-            pt.z = System.Convert.ToInt32(y); ;
+            pt.z = System.Convert.ToInt32(y);
 
             return pt;
         }

@@ -69,9 +69,7 @@ namespace SDE
                     SqlDataReader readerVal = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, queryStr);
                     if (readerVal.Read())
                     {
-                        long valueL = 0;
-                        valueL = readerVal.GetInt64(0);
-                        valueStr = valueL.ToString();
+                        valueStr = readerVal.GetInt64(0).ToString();
                     }
                     readerVal.Close();
                 }
@@ -127,9 +125,7 @@ namespace SDE
                     OracleDataReader readerVal = OracleHelper.ExecuteReader(SqlConString, CommandType.Text, queryStr);
                     if (readerVal.Read())
                     {
-                        long valueL = 0;
-                        valueL = readerVal.GetInt64(0);
-                        valueStr = valueL.ToString();
+                        valueStr = readerVal.GetInt64(0).ToString();
                     }
                     readerVal.Close();
                 }
@@ -177,8 +173,7 @@ namespace SDE
             {
                 if (reader.Read())
                 {
-                    System.Data.SqlTypes.SqlBinary vl = reader.GetSqlBinary(0);
-                    ret.ShpFile = vl.Value;
+                    ret.ShpFile = reader.GetSqlBinary(0).Value;
 
                     ret.ShxFile = reader.GetSqlBinary(1).Value;
                 }
@@ -221,11 +216,11 @@ namespace SDE
                 {
                     fileSize = reader.GetBytes(0, 0, null, 0, 0);
                     ret.ShpFile = new Byte[fileSize];
-                    reader.GetBytes(0, (long)0, ret.ShpFile, 0, (int)fileSize);
+                    reader.GetBytes(0, 0, ret.ShpFile, 0, (int)fileSize);
 
                     fileSize = reader.GetBytes(1, 0, null, 0, 0);
                     ret.ShxFile = new Byte[fileSize];
-                    reader.GetBytes(1, (long)0, ret.ShxFile, 0, (int)fileSize);
+                    reader.GetBytes(1, 0, ret.ShxFile, 0, (int)fileSize);
 
                 }
             }

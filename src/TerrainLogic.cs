@@ -154,8 +154,7 @@ namespace SDE
 			{
 				if(dataReader.Read())
 				{
-					System.Data.SqlTypes.SqlBinary sqlBin = dataReader.GetSqlBinary(0);
-					demDomData.demFile = sqlBin.Value;
+					demDomData.demFile = dataReader.GetSqlBinary(0).Value;
 					demDomData.domFile = dataReader.GetSqlBinary(1).Value;
 				}
 			}
@@ -182,29 +181,22 @@ namespace SDE
 			{
 				if(dataReader.Read())
 				{
-					System.Data.SqlTypes.SqlBinary sqlBin0 = dataReader.GetSqlBinary(0);
-					demDomData.demFile00 = sqlBin0.Value;
-					System.Data.SqlTypes.SqlBinary sqlBin1 = dataReader.GetSqlBinary(1);
-					demDomData.domFile00 = sqlBin1.Value;
+					demDomData.demFile00 = dataReader.GetSqlBinary(0).Value;
+					demDomData.domFile00 = dataReader.GetSqlBinary(1).Value;
 				}
 				if(dataReader.Read())
 				{
-					System.Data.SqlTypes.SqlBinary sqlBin0 = dataReader.GetSqlBinary(0);
-					demDomData.demFile01 = sqlBin0.Value;
-					System.Data.SqlTypes.SqlBinary sqlBin1 = dataReader.GetSqlBinary(1);
-					demDomData.domFile01 = sqlBin1.Value;
+					demDomData.demFile01 = dataReader.GetSqlBinary(0).Value;
+					demDomData.domFile01 = dataReader.GetSqlBinary(1).Value;
 				}
 				if(dataReader.Read())
 				{
-					System.Data.SqlTypes.SqlBinary sqlBin0 = dataReader.GetSqlBinary(0);
-					demDomData.demFile10 = sqlBin0.Value;
-					System.Data.SqlTypes.SqlBinary sqlBin1 = dataReader.GetSqlBinary(1);
-					demDomData.domFile10 = sqlBin1.Value;
+					demDomData.demFile10 = dataReader.GetSqlBinary(0).Value;
+					demDomData.domFile10 = dataReader.GetSqlBinary(1).Value;
 				}
 				if(dataReader.Read())
 				{
-					System.Data.SqlTypes.SqlBinary sqlBin0 = dataReader.GetSqlBinary(0);
-					demDomData.demFile11 = sqlBin0.Value;
+					demDomData.demFile11 = dataReader.GetSqlBinary(0).Value;
 					demDomData.domFile11 = dataReader.GetSqlBinary(1).Value;
 				}
 			}

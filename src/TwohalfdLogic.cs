@@ -29,7 +29,7 @@ namespace SDE
         {
             // The returned object is always new; if no row is read, filedata and picname keep
             // their defaults.
-            MDTwohalfDDataAndName mDTwohalfData = new MDTwohalfDDataAndName(); ;
+            MDTwohalfDDataAndName mDTwohalfData = new MDTwohalfDDataAndName();
 
             SqlDataReader sqlDataReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery);
             // A null reader counts as a failed query, and the caller gets the empty object back.
@@ -267,7 +267,7 @@ namespace SDE
             try
             {
                 // Update sends only the added row. Any failure makes the method return false.
-                int objIndex = da.Update(ds, "BASE_METADATA_twohalfdata");
+                da.Update(ds, "BASE_METADATA_twohalfdata");
                 result = true;
             }
             catch (System.Exception e)

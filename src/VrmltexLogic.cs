@@ -149,7 +149,7 @@ namespace SDE
 				{
 				// Column 0 must be a binary column. A NULL value makes .Value throw, and the catch
 				// below keeps mark at its default.
-				dataMark.filedata =  (byte[])mReader.GetSqlBinary(0).Value;
+				dataMark.filedata = mReader.GetSqlBinary(0).Value;
 
 				}
 
@@ -237,7 +237,7 @@ namespace SDE
 					CommonData.BinaryData binaryData = new CommonData.BinaryData();
 					binaryData.name = mReader.GetString(0);
 					// A NULL binary throws. The catch ends the loop, so later rows are dropped.
-					binaryData.data = (byte[])mReader.GetSqlBinary(1).Value;
+					binaryData.data = mReader.GetSqlBinary(1).Value;
 					binaryDataArray.Add(binaryData);
 				}
 			}
@@ -283,7 +283,7 @@ namespace SDE
 				{
 					CommonData.BinaryDataMark binaryData = new CommonData.BinaryDataMark();
 					binaryData.name = mReader.GetString(0);
-					binaryData.data = (byte[])mReader.GetSqlBinary(1).Value;
+					binaryData.data = mReader.GetSqlBinary(1).Value;
 					binaryData.mark = mReader.GetInt32(2);
 					binaryDataArray.Add(binaryData);
 				}
@@ -334,7 +334,7 @@ namespace SDE
 					// int.MaxValue throws OverflowException. That ends the loop through the catch.
 					texData.id = Convert.ToInt32(mReader["obj_id"].ToString());
 					texData.name = mReader.GetString(1);
-					texData.data = (byte[])mReader.GetSqlBinary(2).Value;
+					texData.data = mReader.GetSqlBinary(2).Value;
 					texData.mark = mReader.GetInt32(3);
 					vrmldataArray.Add(texData);
 		
@@ -384,7 +384,7 @@ namespace SDE
 					// that fits in an int works here.
 					texData.id = Convert.ToInt32(mReader["id"].ToString());
 					texData.name = mReader.GetString(1);
-					texData.data = (byte[])mReader.GetSqlBinary(2).Value;
+					texData.data = mReader.GetSqlBinary(2).Value;
 					texData.mark = mReader.GetInt32(3);
 					texdataArray.Add(texData);
 		
@@ -1159,10 +1159,8 @@ namespace SDE
 			//NAMEの配列を取り出す
 			while(MyReader.Read())
 				{
-				string str = "";
 				// Read by position 0. NULL turns into "".
-				str = MyReader[0].ToString();
-				objIdArray.Add(str);
+				objIdArray.Add(MyReader[0].ToString());
 				}
 		}
 		catch(Exception e)
