@@ -145,7 +145,7 @@ namespace SDE
 
             try
             {
-                OracleLob tempLobCust = mCoreMethod.CreateTempLob(cmd);
+                OracleLob tempLob = mCoreMethod.CreateTempLob(cmd);
 
                 // insert statement
                 cmd.CommandText = selectQuery;
@@ -157,11 +157,11 @@ namespace SDE
                 // BLOB parameter
                 cmd.Parameters.Add("v_file", OracleType.Blob);
                 // populate the lob value with some bytes
-                tempLobCust.BeginBatch(OracleLobOpenMode.ReadWrite);
+                tempLob.BeginBatch(OracleLobOpenMode.ReadWrite);
                 // A null file throws; the catch rolls back and returns false.
-                tempLobCust.Write(file, 0, file.Length);
-                tempLobCust.EndBatch();
-                cmd.Parameters["v_file"].Value = tempLobCust;
+                tempLob.Write(file, 0, file.Length);
+                tempLob.EndBatch();
+                cmd.Parameters["v_file"].Value = tempLob;
 
                 // insert a row to the table
                 cmd.ExecuteNonQuery();

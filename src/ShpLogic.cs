@@ -83,11 +83,11 @@ namespace SDE
                     readerVal.Close();
                 }
 
-                CommonData.ShpAttr substance;
-                substance.ShpAttrFld = fieldstr;
-                substance.ShpAttrValue = valueStr;
+                CommonData.ShpAttr shpAttr;
+                shpAttr.ShpAttrFld = fieldstr;
+                shpAttr.ShpAttrValue = valueStr;
 
-                array.Add(substance);
+                array.Add(shpAttr);
             }
             reader.Close();
 
@@ -139,11 +139,11 @@ namespace SDE
                     readerVal.Close();
                 }
 
-                CommonData.ShpAttr substance;
-                substance.ShpAttrFld = fieldstr;
-                substance.ShpAttrValue = valueStr;
+                CommonData.ShpAttr shpAttr;
+                shpAttr.ShpAttrFld = fieldstr;
+                shpAttr.ShpAttrValue = valueStr;
 
-                array.Add(substance);
+                array.Add(shpAttr);
             }
             reader.Close();
 
@@ -315,8 +315,8 @@ namespace SDE
 
             try
             {
-                OracleLob olb1 = mCoreMethod.CreateTempLob(cmd);
-                OracleLob olb2 = mCoreMethod.CreateTempLob(cmd);
+                OracleLob shpLob = mCoreMethod.CreateTempLob(cmd);
+                OracleLob shxLob = mCoreMethod.CreateTempLob(cmd);
 
                 cmd.CommandText = selectQuery;
                 cmd.CommandType = CommandType.StoredProcedure;
@@ -344,16 +344,16 @@ namespace SDE
                 cmd.Parameters["v_maxz"].Value = shpData.maxZ;
 
                 cmd.Parameters.Add("v_shp", OracleType.Blob);
-                olb1.BeginBatch(OracleLobOpenMode.ReadWrite);
-                olb1.Write(shpData.shp, 0, shpData.shp.Length);
-                olb1.EndBatch();
-                cmd.Parameters["v_shp"].Value = olb1;
+                shpLob.BeginBatch(OracleLobOpenMode.ReadWrite);
+                shpLob.Write(shpData.shp, 0, shpData.shp.Length);
+                shpLob.EndBatch();
+                cmd.Parameters["v_shp"].Value = shpLob;
 
                 cmd.Parameters.Add("v_shx", OracleType.Blob);
-                olb2.BeginBatch(OracleLobOpenMode.ReadWrite);
-                olb2.Write(shpData.shx, 0, shpData.shx.Length);
-                olb2.EndBatch();
-                cmd.Parameters["v_shx"].Value = olb2;
+                shxLob.BeginBatch(OracleLobOpenMode.ReadWrite);
+                shxLob.Write(shpData.shx, 0, shpData.shx.Length);
+                shxLob.EndBatch();
+                cmd.Parameters["v_shx"].Value = shxLob;
 
                 cmd.ExecuteNonQuery();
 

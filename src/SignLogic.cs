@@ -101,9 +101,9 @@ namespace SDE
         /// </summary>
         /// <param name="selectQuery"></param>
         /// <param name="SqlConString"></param>
-        /// <param name="vn"></param>
+        /// <param name="vrmlName"></param>
         /// <returns></returns>
-        public SignInfoOut QuerySignInfo(string selectQuery, string SqlConString, string vn)
+        public SignInfoOut QuerySignInfo(string selectQuery, string SqlConString, string vrmlName)
         {
             // selectQuery must return, in this order: an id as bigint, name, type, and x, y, z as
             // float. The reads below depend on that order.
@@ -123,20 +123,20 @@ namespace SDE
                     signInfo.z = (float)(sqlAttReader.GetDouble(5));
 
                     //查询标志的等级
-                    string selectQuery2 = "select sl_level from BASE_sign_level where sl_type = @sl_type";
+                    string selectLevelQuery = "select sl_level from BASE_sign_level where sl_type = @sl_type";
                     // The level is looked up by the sign type through a parameter, so the type
                     // text is never spliced into the SQL.
                     SqlParameter paraSlType = new SqlParameter("@sl_type", SqlDbType.VarChar, 30);
                     paraSlType.Value = signInfo.type;
-                    SqlDataReader sqlAttReader2 = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectQuery2, paraSlType);
-                    // If no level row exists, level keeps its default. The vrmlname is set from vn
-                    // either way.
-                    if (sqlAttReader2.Read())
+                    SqlDataReader sqlLevelReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, selectLevelQuery, paraSlType);
+                    // If no level row exists, level keeps its default. The vrmlname is set from the
+                    // vrmlName argument either way.
+                    if (sqlLevelReader.Read())
                     {
-                        signInfo.level = sqlAttReader2.GetString(0);
+                        signInfo.level = sqlLevelReader.GetString(0);
                     }
-                    sqlAttReader2.Close();
-                    signInfo.vrmlname = vn;
+                    sqlLevelReader.Close();
+                    signInfo.vrmlname = vrmlName;
                 }
             }
             catch (System.Exception eSql)

@@ -29,19 +29,19 @@ namespace SDE
 		public CommonData.MinMaxPoint QueryMinMax(string selectQuery,string SqlConString)
 		{
 			System.Data.SqlClient.SqlDataReader dataReader = DBCore.SqlHelper.ExecuteReader(SqlConString,System.Data.CommandType.Text,selectQuery);
-			CommonData.MinMaxPoint maxPoint = new CommonData.MinMaxPoint();
+			CommonData.MinMaxPoint minMaxPoint = new CommonData.MinMaxPoint();
 			try
 			{
 				if (dataReader.Read() == true)
 				{
 					// Each value is narrowed from double to float, so large coordinates lose
 					// precision. For example, 4500000.37 reads back as 4500000.5.
-					maxPoint.minX = (float)dataReader.GetDouble(0);
-					maxPoint.minY = (float)dataReader.GetDouble(1);
-					maxPoint.minZ = (float)dataReader.GetDouble(2);
-					maxPoint.maxX = (float)dataReader.GetDouble(3);
-					maxPoint.maxY = (float)dataReader.GetDouble(4);
-					maxPoint.maxZ = (float)dataReader.GetDouble(5);
+					minMaxPoint.minX = (float)dataReader.GetDouble(0);
+					minMaxPoint.minY = (float)dataReader.GetDouble(1);
+					minMaxPoint.minZ = (float)dataReader.GetDouble(2);
+					minMaxPoint.maxX = (float)dataReader.GetDouble(3);
+					minMaxPoint.maxY = (float)dataReader.GetDouble(4);
+					minMaxPoint.maxZ = (float)dataReader.GetDouble(5);
 				}
 			}
 			catch(Exception e)
@@ -52,7 +52,7 @@ namespace SDE
 			{
 				dataReader.Close();
 			}
-			return maxPoint;
+			return minMaxPoint;
 		}
 		/// <summary>
 		/// 查总的高程信息
@@ -355,10 +355,10 @@ namespace SDE
 			parameter10.SqlDbType = System.Data.SqlDbType.Image;
 			parameter10.Value = demData.file_dem;
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
 			// A new, unopened connection is handed to the helper. This method returns true
 			// whenever no exception is thrown, because it never looks at the row count.
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 		//插入数据
@@ -416,8 +416,8 @@ namespace SDE
 			parameter10.SqlDbType = System.Data.SqlDbType.Image;
 			parameter10.Value = demData.file_dem;
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 
@@ -439,8 +439,8 @@ namespace SDE
 			parameter10.Value = file;
 
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter2,parameter10};
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter2,parameter10};
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 		public bool AddMetaDemData(string selectQuery,CommonData.DemMetaData terrainMeta,string SqlConString)
@@ -487,8 +487,8 @@ namespace SDE
 			parameter8.SqlDbType = System.Data.SqlDbType.Float;
 			parameter8.Value = terrainMeta.cellSize;
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8};
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8};
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 		public bool AddMetaDemDataA(string selectQuery,CommonData.DemMetaDataA terrainMeta,string SqlConString)
@@ -544,8 +544,8 @@ namespace SDE
 			parameter10.SqlDbType = System.Data.SqlDbType.BigInt;
 			parameter10.Value = terrainMeta.ybian;
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter1,parameter2,parameter3,parameter4,parameter5,parameter6,parameter7,parameter8,parameter9,parameter10};
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 		// 添加数值
@@ -558,8 +558,8 @@ namespace SDE
 			parameter1.SqlDbType = System.Data.SqlDbType.Float;
 			parameter1.Value = loadSpace;
 
-			System.Data.SqlClient.SqlParameter[] parameters01 = {parameter1};
-			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters01);
+			System.Data.SqlClient.SqlParameter[] parameters = {parameter1};
+			DBCore.SqlHelper.ExecuteNonQuery(new System.Data.SqlClient.SqlConnection(SqlConString),System.Data.CommandType.StoredProcedure,selectQuery,parameters);
 			return true;
 		}
 		//查询加载层数的上限
@@ -625,7 +625,7 @@ namespace SDE
 		/// <returns></returns>
 		public CommonData.MinMaxPoint QueryMinMaxOrcl(int indexID,string selectQuery,string SqlConString)
 		{
-			CommonData.MinMaxPoint maxPoint = new CommonData.MinMaxPoint();
+			CommonData.MinMaxPoint minMaxPoint = new CommonData.MinMaxPoint();
 			System.Data.OracleClient.OracleParameter[] parms ={
 			            new System.Data.OracleClient.OracleParameter("v_id",System.Data.OracleClient.OracleType.Number),
 						new System.Data.OracleClient.OracleParameter("mc",System.Data.OracleClient.OracleType.Cursor)};
@@ -636,12 +636,12 @@ namespace SDE
 			{
 				if (odr.Read() == true)
 				{
-					maxPoint.minX = Convert.ToSingle(odr["minx"].ToString());
-					maxPoint.minY = Convert.ToSingle(odr["miny"].ToString());
-					maxPoint.minZ = Convert.ToSingle(odr["minz"].ToString());
-					maxPoint.maxX = Convert.ToSingle(odr["maxx"].ToString());
-					maxPoint.maxY = Convert.ToSingle(odr["maxy"].ToString());
-					maxPoint.maxZ = Convert.ToSingle(odr["maxz"].ToString());
+					minMaxPoint.minX = Convert.ToSingle(odr["minx"].ToString());
+					minMaxPoint.minY = Convert.ToSingle(odr["miny"].ToString());
+					minMaxPoint.minZ = Convert.ToSingle(odr["minz"].ToString());
+					minMaxPoint.maxX = Convert.ToSingle(odr["maxx"].ToString());
+					minMaxPoint.maxY = Convert.ToSingle(odr["maxy"].ToString());
+					minMaxPoint.maxZ = Convert.ToSingle(odr["maxz"].ToString());
 					// The reader is closed again in finally, and closing an already closed reader
 					// has no further effect.
 					odr.Close();
@@ -655,7 +655,7 @@ namespace SDE
 			{
 				odr.Close();
 			}
-			return maxPoint;
+			return minMaxPoint;
 		}
 		/// <summary>
 		/// 查总的高程信息
@@ -831,7 +831,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				// The LOB is created with the command before CommandText is replaced, so the same
@@ -867,7 +867,7 @@ namespace SDE
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -879,7 +879,7 @@ namespace SDE
 				// temporary LOB.
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// 插入数据调用存储过程，number和float值没有设定
@@ -895,7 +895,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				System.Data.OracleClient.OracleLob templob = mCoreMethod.CreateTempLob(mycmd);
@@ -928,7 +928,7 @@ namespace SDE
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
 				
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -938,7 +938,7 @@ namespace SDE
 			{
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 		
 
@@ -950,7 +950,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				System.Data.OracleClient.OracleLob templob = mCoreMethod.CreateTempLob(mycmd);
@@ -966,7 +966,7 @@ namespace SDE
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -976,7 +976,7 @@ namespace SDE
 			{
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// The metadata values and the terrain tree blob are written in one transaction. A null
@@ -989,7 +989,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				System.Data.OracleClient.OracleLob templob = mCoreMethod.CreateTempLob(mycmd);
@@ -1017,7 +1017,7 @@ namespace SDE
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -1027,7 +1027,7 @@ namespace SDE
 			{
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 		/// <summary>
 		/// This is the same as AddMetaDemDataOrcl with xbian and ybian added. Parameters bind by
@@ -1040,7 +1040,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				System.Data.OracleClient.OracleLob templob = mCoreMethod.CreateTempLob(mycmd);
@@ -1072,7 +1072,7 @@ namespace SDE
 				mycmd.Parameters["v_ybian"].Value = terrainMeta.ybian;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -1082,7 +1082,7 @@ namespace SDE
 			{
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 		//查询加载层数的上限
 		public int QueryHighestLayNumOrcl(string selectQuery,string SqlConString)
@@ -1119,7 +1119,7 @@ namespace SDE
 			System.Data.OracleClient.OracleTransaction dwtran = conn.BeginTransaction();
 			System.Data.OracleClient.OracleCommand mycmd = new System.Data.OracleClient.OracleCommand("",conn);
 			mycmd.Transaction = dwtran;
-			bool flag = false;
+			bool result = false;
 			try
 			{
 				System.Data.OracleClient.OracleLob templob = mCoreMethod.CreateTempLob(mycmd);
@@ -1137,7 +1137,7 @@ namespace SDE
 				mycmd.Parameters["v_file"].Value = templob;
 				mycmd.ExecuteNonQuery();
 				dwtran.Commit();
-				flag = true;
+				result = true;
 			}
 			catch(Exception e)
 			{
@@ -1147,7 +1147,7 @@ namespace SDE
 			{
 				mycmd.Connection.Close();
 			}
-			return flag;
+			return result;
 		}
 
 		#endregion

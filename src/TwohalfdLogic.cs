@@ -179,13 +179,13 @@ namespace SDE
         /// </summary>
         /// <param name="selectQuery"></param>
         /// <param name="selectQuery1"></param>
-        /// <param name="k"></param>
+        /// <param name="indexID"></param>
         /// <param name="SqlConString"></param>
         /// <returns></returns>
-        public MDTwohalfDDataAndName QueryMetaTwohalfdataOrcl(string selectQuery, string selectQuery1, int k, string SqlConString)
+        public MDTwohalfDDataAndName QueryMetaTwohalfdataOrcl(string selectQuery, string selectQuery1, int indexID, string SqlConString)
         {
             // Two procedure calls fill this one object. selectQuery supplies the bytes and
-            // selectQuery1 supplies the name, and both use the same id k.
+            // selectQuery1 supplies the name, and both use the same indexID.
             MDTwohalfDDataAndName mDTwohalfDataAndName = new MDTwohalfDDataAndName();
 
             OracleParameter[] parameters1 = { 
@@ -193,7 +193,7 @@ namespace SDE
 										   new OracleParameter("mc", OracleType.Cursor)
 									   };
             int i = 0;
-            parameters1[i++].Value = k;
+            parameters1[i++].Value = indexID;
             parameters1[i].Direction = ParameterDirection.Output;
             long size = 0;
             OracleDataReader oracleDataReader1 = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery, parameters1);
@@ -219,7 +219,7 @@ namespace SDE
 										   new OracleParameter("mc", OracleType.Cursor)
 									   };
             int j = 0;
-            parameters2[j++].Value = k;
+            parameters2[j++].Value = indexID;
             parameters2[j].Direction = ParameterDirection.Output;
             OracleDataReader oracleDataReader2 = OracleHelper.ExecuteReader(SqlConString, CommandType.StoredProcedure, selectQuery1, parameters2);
             if (oracleDataReader2.Read())
@@ -301,7 +301,7 @@ namespace SDE
             {
                 // The temporary LOB is created through cmd, so it lives on the same connection and
                 // in the same transaction.
-                OracleLob tempLobCust =  mCoreMethod.CreateTempLob(cmd);
+                OracleLob tempLob =  mCoreMethod.CreateTempLob(cmd);
 
                 // insert statement
                 cmd.CommandText = selectQuery;
@@ -313,12 +313,12 @@ namespace SDE
                 // BLOB parameter
                 cmd.Parameters.Add("v_file", OracleType.Blob);
                 // populate the lob value with some bytes
-                tempLobCust.BeginBatch(OracleLobOpenMode.ReadWrite);
+                tempLob.BeginBatch(OracleLobOpenMode.ReadWrite);
                 // A null filedata throws here; the catch then rolls back and the method returns
                 // false.
-                tempLobCust.Write(layerTwohalfDData.filedata, 0, layerTwohalfDData.filedata.Length);
-                tempLobCust.EndBatch();
-                cmd.Parameters["v_file"].Value = tempLobCust;
+                tempLob.Write(layerTwohalfDData.filedata, 0, layerTwohalfDData.filedata.Length);
+                tempLob.EndBatch();
+                cmd.Parameters["v_file"].Value = tempLob;
                 // insert a row to the table
                 cmd.ExecuteNonQuery();
                 // The commit happens only after the procedure succeeds. Any exception rolls back

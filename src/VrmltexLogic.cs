@@ -34,7 +34,7 @@ namespace SDE
 			// X/Y/Z then max X/Y/Z. The select must return them in that order and types.
 			SqlDataReader mReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, 
 				selectQuery);
-			ArrayList objIdArray = new ArrayList();
+			ArrayList vrmlBoxArray = new ArrayList();
 
 		try
 		{
@@ -54,7 +54,7 @@ namespace SDE
 					vrmlbox.maxX = (float)mReader.GetDouble(5);
 					vrmlbox.maxY = (float)mReader.GetDouble(6);
 					vrmlbox.maxZ = (float)mReader.GetDouble(7);
-					objIdArray.Add(vrmlbox);
+					vrmlBoxArray.Add(vrmlbox);
 				}
 		}
 		catch(Exception e)
@@ -73,12 +73,12 @@ namespace SDE
 		CommonData.ArrayVrmlBox viarray = new CommonData.ArrayVrmlBox();
 		// Copies the rows into a typed array. arraySize always equals arrayData.Length, and both
 		// are 0 when no rows match.
-		viarray.arrayData = new CommonData.VrmlBox[objIdArray.Count];
-		for (int i = 0; i < objIdArray.Count; i++)
+		viarray.arrayData = new CommonData.VrmlBox[vrmlBoxArray.Count];
+		for (int i = 0; i < vrmlBoxArray.Count; i++)
 			{
-			viarray.arrayData[i] = (CommonData.VrmlBox)objIdArray[i];
+			viarray.arrayData[i] = (CommonData.VrmlBox)vrmlBoxArray[i];
 			}
-		viarray.arraySize = objIdArray.Count;
+		viarray.arraySize = vrmlBoxArray.Count;
 
 
 		return viarray;
@@ -691,7 +691,7 @@ namespace SDE
 		{
 			SqlDataReader mReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, 
 				selectQuery);
-			ArrayList objIdArray = new ArrayList();
+			ArrayList typeArray = new ArrayList();
 
 		try
 		{
@@ -700,7 +700,7 @@ namespace SDE
 				{
 					// Reads the "type" column by name. A NULL gives an empty string, because
 					// DBNull.ToString() returns "".
-					objIdArray.Add(mReader["type"].ToString());
+					typeArray.Add(mReader["type"].ToString());
 				}
 		}
 		catch(Exception e)
@@ -715,12 +715,12 @@ namespace SDE
 
 		//準備配列
 		CommonData.ArraySceneTreeType sjarray = new CommonData.ArraySceneTreeType();
-		sjarray.arrayData = new string[objIdArray.Count];
-		for (int i = 0; i < objIdArray.Count; i++)
+		sjarray.arrayData = new string[typeArray.Count];
+		for (int i = 0; i < typeArray.Count; i++)
 			{
-				sjarray.arrayData[i] = (string)objIdArray[i];
+				sjarray.arrayData[i] = (string)typeArray[i];
 			}
-		sjarray.arraySize = objIdArray.Count;
+		sjarray.arraySize = typeArray.Count;
 
 		return sjarray; 
 	}
@@ -733,7 +733,7 @@ namespace SDE
 		{
 			SqlDataReader mReader = SqlHelper.ExecuteReader(SqlConString, CommandType.Text, 
 				selectQuery);
-			ArrayList objIdArray = new ArrayList();
+			ArrayList nameArray = new ArrayList();
 
 		try
 		{
@@ -741,7 +741,7 @@ namespace SDE
 				while(mReader.Read())
 				{
 					// Reads the "name" column. NULL becomes "", as in the scene tree list.
-					objIdArray.Add(mReader["name"].ToString());
+					nameArray.Add(mReader["name"].ToString());
 				}
 		}
 		catch(Exception e)
@@ -756,12 +756,12 @@ namespace SDE
 
 		//準備配列
 		CommonData.ArraySceneTreeType sjarray = new CommonData.ArraySceneTreeType();
-		sjarray.arrayData = new string[objIdArray.Count];
-		for (int i = 0; i < objIdArray.Count; i++)
+		sjarray.arrayData = new string[nameArray.Count];
+		for (int i = 0; i < nameArray.Count; i++)
 			{
-				sjarray.arrayData[i] = (string)objIdArray[i];
+				sjarray.arrayData[i] = (string)nameArray[i];
 			}
-		sjarray.arraySize = objIdArray.Count;
+		sjarray.arraySize = nameArray.Count;
 
 		return sjarray; 
 	}
@@ -882,11 +882,11 @@ namespace SDE
 			OracleParameter [] aryParam;
 			// Parameter order is fixed: the input id, then the output ref cursor "mc" that the
 			// procedure opens.
-			OracleParameter param1 = new OracleParameter("v_id", OracleType.Number);
-			OracleParameter param5 = new OracleParameter("mc", OracleType.Cursor);
+			OracleParameter paramId = new OracleParameter("v_id", OracleType.Number);
+			OracleParameter paramCursor = new OracleParameter("mc", OracleType.Cursor);
 			aryParam = new OracleParameter [2];
-			aryParam [0] = param1;
-			aryParam [1] = param5;
+			aryParam [0] = paramId;
+			aryParam [1] = paramCursor;
 			int index = 0;
 			// index++ sets the value of entry 0. Entry 1 then becomes the output cursor.
 			aryParam[index++].Value = indexID;
@@ -958,11 +958,11 @@ namespace SDE
 
 			OracleParameter [] aryParam;
 			// The name is bound as varchar(50), matching the size used on insert.
-			OracleParameter param1 = new OracleParameter("v_name", OracleType.VarChar, 50);
-			OracleParameter param5 = new OracleParameter("mc", OracleType.Cursor);
+			OracleParameter paramName = new OracleParameter("v_name", OracleType.VarChar, 50);
+			OracleParameter paramCursor = new OracleParameter("mc", OracleType.Cursor);
 			aryParam = new OracleParameter [2];
-			aryParam [0] = param1;
-			aryParam [1] = param5;
+			aryParam [0] = paramName;
+			aryParam [1] = paramCursor;
 			int index = 0;
 			aryParam[index++].Value = texName;
 			aryParam[index].Direction = ParameterDirection.Output;
@@ -1142,9 +1142,9 @@ namespace SDE
 		{
 		OracleParameter [] aryParam;
 		// The only parameter is the output ref cursor "mc". Its first column is taken as the name.
-		OracleParameter param1 = new OracleParameter("mc", OracleType.Cursor);
+		OracleParameter paramCursor = new OracleParameter("mc", OracleType.Cursor);
 		aryParam = new OracleParameter [1];
-		aryParam [0] = param1;
+		aryParam [0] = paramCursor;
 		int index = 0;
 		aryParam[index++].Direction = ParameterDirection.Output;
 
@@ -1152,7 +1152,7 @@ namespace SDE
 			CommandType.StoredProcedure, 
 			selectQuery, aryParam);
 		
-		ArrayList objIdArray = new ArrayList();
+		ArrayList nameArray = new ArrayList();
 
 		try
 		{
@@ -1160,7 +1160,7 @@ namespace SDE
 			while(MyReader.Read())
 				{
 				// Read by position 0. NULL turns into "".
-				objIdArray.Add(MyReader[0].ToString());
+				nameArray.Add(MyReader[0].ToString());
 				}
 		}
 		catch(Exception e)
@@ -1174,12 +1174,12 @@ namespace SDE
 
 		//準備配列
 		CommonData.ArraySceneTreeType sjarray = new CommonData.ArraySceneTreeType();
-		sjarray.arrayData = new string[objIdArray.Count];
-		for (int i = 0; i < objIdArray.Count; i++)
+		sjarray.arrayData = new string[nameArray.Count];
+		for (int i = 0; i < nameArray.Count; i++)
 			{
-				sjarray.arrayData[i] = (string)objIdArray[i];
+				sjarray.arrayData[i] = (string)nameArray[i];
 			}
-		sjarray.arraySize = objIdArray.Count;
+		sjarray.arraySize = nameArray.Count;
 
 		return sjarray; 
 	
