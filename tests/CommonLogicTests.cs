@@ -13,7 +13,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J3_GenericStatementsAndReadsWorkOnTheirOwnSql()
+        public void GenericStatementsAndReadsWorkOnTheirOwnSql()
         {
             Assert.True(logic.ExecuteNonQuery("insert into BASE_block (block_id, block_name) values (7, 'east'), (9, 'west')", Db.Sql));
             Assert.True(logic.ExecuteNonQuery("insert into BASE_scene_tree (type, file_tree) values ('city', x'0A0B0C')", Db.Sql));
@@ -31,7 +31,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J3_AFailedQueryGivesTheEmptyAnswerAndAFailedStatementThrows()
+        public void AFailedQueryGivesTheEmptyAnswerAndAFailedStatementThrows()
         {
             Assert.Null(logic.GetStringID("select block_name from BASE_nothing", Db.Sql));
             Assert.Equal(0, logic.QueryIntID("select block_id from BASE_nothing", Db.Sql));
@@ -41,7 +41,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J3_J15_TableChecksGiveTheirConnectionBack()
+        public void TableChecksGiveTheirConnectionBack()
         {
             string tableQuery = "select table_name from information_schema.tables where table_schema = database() and table_name = 'BASE_block'";
             // A pool of one connection serves call after call only when each call closes its reader.
@@ -53,7 +53,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J15_GenericOracleCallsStoreAndReadFiles()
+        public void GenericOracleCallsStoreAndReadFiles()
         {
             Db.Clear("BASE_METADATA_twohalfdata");
             Assert.True(logic.AddNDataOrcl("ora_add_twohalfd_meta", "north.png", new byte[] { 1, 2, 3 }, Db.Orcl));

@@ -14,7 +14,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J4_CityAndProjectMetadataAreStoredAndReadBack()
+        public void CityAndProjectMetadataAreStoredAndReadBack()
         {
             CityMeta beijing = new CityMeta { name = "Beijing", minX = 1, minY = 2, minZ = 3, maxX = 4, maxY = 5, maxZ = 6,
                 latitude = 39.9f, longitude = 116.4f, state = "open", version = "2.1" };
@@ -35,7 +35,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J5_CityDatabasesAreListedWithoutTheSystemOnes()
+        public void CityDatabasesAreListedWithoutTheSystemOnes()
         {
             string query = "select schema_name as name from information_schema.schemata union all select 'master' union all select 'tempdb'";
 
@@ -51,7 +51,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J4_J5_AMetadataRowThatCannotBeReadIsAnError()
+        public void AMetadataRowThatCannotBeReadIsAnError()
         {
             new CommonLogic().ExecuteNonQuery("insert into BASE_METADATA_city (c_name) values ('Kyoto')", Db.Sql);
             logic.AddProjectMetaData("sp_add_project", new ProjectMeta { projectName = "BLD_prj", projectType = "building", projectDate = "2024-05-01 10:30:00" }, Db.Sql);

@@ -5,7 +5,7 @@ namespace SDE.Tests
     public class NetTestLogicTests
     {
         [Fact]
-        public void J6_NetworkTestFilesAreStored()
+        public void NetworkTestFilesAreStored()
         {
             Db.Clear("BASE_net_test");
             NetTestLogic logic = new NetTestLogic();

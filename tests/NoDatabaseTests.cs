@@ -7,7 +7,7 @@ namespace SDE.Tests
     public class NoDatabaseTests
     {
         [Fact]
-        public void J1_ConnectionStringsAreBuiltFromTheLinkParameters()
+        public void ConnectionStringsAreBuiltFromTheLinkParameters()
         {
             DBLinkParam link = new DBLinkParam { ServerName = "s", UserName = "u", Pwd = "p", DBName = "d" };
 
@@ -17,7 +17,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J2_ComputeBoxMergesBoxesPerAxis()
+        public void ComputeBoxMergesBoxesPerAxis()
         {
             ArrayList boxes = new ArrayList
             {

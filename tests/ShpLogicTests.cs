@@ -26,7 +26,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J7_VectorLayersTreesAndAttributesAreStoredAndReadBack()
+        public void VectorLayersTreesAndAttributesAreStoredAndReadBack()
         {
             Assert.True(logic.AddShpData("sp_add_shp", Layer("roads", 10), Db.Sql));
             Assert.True(logic.AddShpData("sp_add_shp", Layer("rivers", 20), Db.Sql));
@@ -49,7 +49,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J16_OracleVectorLayersAndAttributesAreStoredAndReadBack()
+        public void OracleVectorLayersAndAttributesAreStoredAndReadBack()
         {
             ShpData lakes = Layer("lakes", 30);
             lakes.minX = -1.5f;

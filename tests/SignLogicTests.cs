@@ -20,7 +20,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J8_SignsAreStoredAndReadBackWithTheirLevels()
+        public void SignsAreStoredAndReadBackWithTheirLevels()
         {
             logic.AddSignLevelInfo("sp_add_sign_level", new SignLevelInfo { type = "station", level = "1" }, Db.Sql);
             logic.AddSignLevelInfo("sp_add_sign_level", new SignLevelInfo { type = "park", level = "3" }, Db.Sql);
@@ -48,7 +48,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J8_ASignWithoutALevelRowOrAQueryWithoutRowsLeavesTheDefaults()
+        public void ASignWithoutALevelRowOrAQueryWithoutRowsLeavesTheDefaults()
         {
             AddSign("Old Tower", "tower", 1f, 1f, 1f);
 
@@ -64,7 +64,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J8_ASignRowThatCannotBeReadIsAnErrorNotAHalfFilledSign()
+        public void ASignRowThatCannotBeReadIsAnErrorNotAHalfFilledSign()
         {
             AddSign("Old Tower", "tower", 1f, 1f, 1f);
             new CommonLogic().ExecuteNonQuery("insert into BASE_sign (sign_type, sign_x, sign_y, sign_z) values ('lake', 0, 0, 0)", Db.Sql);

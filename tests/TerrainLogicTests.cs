@@ -19,7 +19,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J9_TerrainTilesAreStoredQueriedAndUpdated()
+        public void TerrainTilesAreStoredQueriedAndUpdated()
         {
             Assert.True(logic.AddDemData("sp_add_dem", Tile("g1", 1, 0, 1), Db.Sql));
             Assert.True(logic.AddDemData("sp_add_dem", Tile("g2", 1, -5, 2), Db.Sql));
@@ -49,7 +49,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J9_CreateDemDomTableMakesTheTable()
+        public void CreateDemDomTableMakesTheTable()
         {
             CommonLogic common = new CommonLogic();
             common.ExecuteNonQuery("drop table if exists BASE_dem_dom_2", Db.Sql);
@@ -60,7 +60,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J10_TerrainMetadataAndLoadSpaceAreStoredAndReadBack()
+        public void TerrainMetadataAndLoadSpaceAreStoredAndReadBack()
         {
             Assert.True(logic.AddMetaDemData("sp_add_meta_dem", new DemMetaData { name = "hills", gradeNum = 4, cols = 3000000000, rows = 20,
                 xllCorner = 100.5f, yllCorner = 200.25f, cellSize = 2.5f }, Db.Sql));
@@ -78,7 +78,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J17_OracleTerrainTilesAreStoredQueriedAndUpdated()
+        public void OracleTerrainTilesAreStoredQueriedAndUpdated()
         {
             Assert.True(logic.AddDemDataOrcl("ora_add_dem", Tile("g1", 1, 0, 1), Db.Orcl));
             Assert.True(logic.AddDemDataOrcl("ora_add_dem", Tile("g2", 1, -5, 2), Db.Orcl));
@@ -102,7 +102,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J18_OracleTerrainMetadataIsStoredAndTheFirstRecordReadBack()
+        public void OracleTerrainMetadataIsStoredAndTheFirstRecordReadBack()
         {
             Assert.True(logic.AddMetaDemDataOrcl("ora_add_meta_dem", new DemMetaData { name = "hills", gradeNum = 4, cols = 3000000000, rows = 20,
                 xllCorner = 100.5f, yllCorner = 200.25f, cellSize = 2.5f, terrainTree = new byte[] { 1, 2 } }, Db.Orcl));

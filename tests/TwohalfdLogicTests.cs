@@ -13,7 +13,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J11_TwohalfDImagesAndBlocksAreStoredAndReadBack()
+        public void TwohalfDImagesAndBlocksAreStoredAndReadBack()
         {
             Assert.True(logic.AddMetadataTwohalfD("sp_add_twohalfd_meta", new MDTwohalfDDataAndName { picname = "front.png", filedata = new byte[] { 1, 2 } }, Db.Sql));
             Assert.True(logic.AddMetadataTwohalfD("sp_add_twohalfd_meta", new MDTwohalfDDataAndName { picname = "side.png", filedata = new byte[] { 3 } }, Db.Sql));
@@ -30,7 +30,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J19_OracleTwohalfDImagesAndBlocksAreStoredAndReadBack()
+        public void OracleTwohalfDImagesAndBlocksAreStoredAndReadBack()
         {
             string table = "select id, name, file_data from BASE_METADATA_twohalfdata";
             Assert.True(logic.AddMetadataTwohalfDOrcl(table, new MDTwohalfDDataAndName { picname = "front.png", filedata = new byte[] { 1, 2 } }, Db.Orcl));

@@ -21,7 +21,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J12_ModelsAreStoredQueriedAndUpdated()
+        public void ModelsAreStoredQueriedAndUpdated()
         {
             Assert.True(logic.AddObjData("sp_add_obj", Model("tower", 0, 1, 3), Db.Sql));
             Assert.True(logic.AddObjData("sp_add_obj", Model("bridge", -4, 2, 5), Db.Sql));
@@ -62,7 +62,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J13_TexturesAreStoredQueriedAndUpdated()
+        public void TexturesAreStoredQueriedAndUpdated()
         {
             Assert.True(logic.AddVrmlTexData("sp_add_texture", "brick.jpg", new byte[] { 1, 1 }, 2, Db.Sql));
             Assert.True(logic.AddVrmlTexData("sp_add_texture", "glass.jpg", new byte[] { 2 }, 4, Db.Sql));
@@ -79,7 +79,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J14_SceneAndBuilderProjectTreesAreStoredAndListed()
+        public void SceneAndBuilderProjectTreesAreStoredAndListed()
         {
             Assert.True(logic.AddSceneTree("sp_add_scene_tree", "city", new byte[] { 1 }, Db.Sql));
             Assert.True(logic.AddSceneTree("sp_add_scene_tree", "station", new byte[] { 2 }, Db.Sql));
@@ -95,7 +95,7 @@ namespace SDE.Tests
         }
 
         [Fact]
-        public void J20_OracleModelsTexturesAndSceneTreesAreStoredQueriedAndUpdated()
+        public void OracleModelsTexturesAndSceneTreesAreStoredQueriedAndUpdated()
         {
             Assert.True(logic.AddObjDataOrcl("ora_add_obj", Model("tower", 0, 1, 3), Db.Orcl));
             Assert.True(logic.AddObjDataOrcl("ora_add_obj", Model("bridge", -4, 2, 5), Db.Orcl));
